@@ -1,0 +1,117 @@
+namespace Cymevio.AboutWeb
+{
+	using System;
+	using System.Data;
+	using System.Web;
+	using System.Web.UI.WebControls;
+	using System.Web.UI.HtmlControls;
+	using WebClassOne;
+	using System.Web.Security;
+
+	/// <summary>
+	///		indexhead 的摘要说明。
+	/// </summary>
+	public class indexhead : System.Web.UI.UserControl
+	{
+		protected System.Web.UI.WebControls.TextBox username;
+		protected System.Web.UI.WebControls.TextBox password;
+		protected System.Web.UI.WebControls.DropDownList CookieDate;
+		protected System.Web.UI.WebControls.HyperLink HyperLink1;
+		protected System.Web.UI.WebControls.HyperLink HyperLink2;
+		protected System.Web.UI.HtmlControls.HtmlTable TABLE1;
+		protected System.Web.UI.HtmlControls.HtmlTable TABLE2;
+		protected System.Web.UI.WebControls.HyperLink HyperLink3;
+		protected System.Web.UI.WebControls.HyperLink HyperLink4;
+		protected System.Web.UI.WebControls.Label lusername;
+		protected System.Web.UI.WebControls.HyperLink HyperLink5;
+		public LoginClass login=new LoginClass();
+		protected string pass1;
+		protected System.Web.UI.WebControls.HyperLink HyperLink6;
+		protected System.Web.UI.WebControls.HyperLink HyperLink7;
+		protected System.Web.UI.WebControls.HyperLink HyperLink8;
+		protected System.Web.UI.WebControls.HyperLink HyperLink9;
+		protected System.Web.UI.WebControls.Button LoginHavier;
+		protected string pass2;
+	
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			// 在此处放置用户代码以初始化页面
+			if(Request.Cookies["jusername"]!=null)
+			{
+				this.TABLE1.Visible=false;
+				this.lusername.Text=Request.Cookies["jusername"].Value;
+				int sum;
+				sum=login.MessageExits(Request.Cookies["jusername"].Value.ToString());
+				if(sum>0)
+				{
+					this.HyperLink7.Visible=true;
+					this.HyperLink7.Text="[您有<B>"+sum+"</B>条新的短消息]<bgsound src=\"../../images/mail.wav\" border=0>";
+				}
+			}// end if
+			else
+			{
+				this.TABLE2.Visible=false;
+			}
+			if(!Page.IsPostBack)
+			{
+				this.username.Attributes["onkeydown"]="if (event.keyCode==13){document.all.Indexhead1_LoginHavier.click();return false;}";
+				this.password.Attributes["onkeydown"]="if (event.keyCode==13){document.all.Indexhead1_LoginHavier.click();return false;}";
+			}
+		}
+
+		#region Web 窗体设计器生成的代码
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		///		设计器支持所需的方法 - 不要使用代码编辑器修改
+		///		此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.LoginHavier.Click += new System.EventHandler(this.Button1_Click);
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+		#endregion
+
+		private void Button1_Click(object sender, System.EventArgs e)
+		{
+			pass1=FormsAuthentication.HashPasswordForStoringInConfigFile(this.password.Text.Trim(),"MD5");
+			pass2=pass1.Substring(8,pass1.Length-16);
+			int sum;
+			sum=login.UsernameCount(this.username.Text.Trim().Replace("'","''"),pass2);
+			if(sum==1)
+			{
+				int lexpire=System.Convert.ToInt32(this.CookieDate.SelectedValue.ToString());
+				if(lexpire!=0)
+				{
+					DataSet ds=new DataSet();
+					ds=login.UsernameDet(this.username.Text.Trim(),"User_Infor");
+					Response.Cookies["jusername"].Value = ds.Tables["User_Infor"].Rows[0][1].ToString();
+					Response.Cookies["jusername"].Expires = System.DateTime.Now.AddDays(lexpire);
+					Response.Cookies["juserpower"].Value=ds.Tables["User_Infor"].Rows[0][2].ToString();
+					Response.Cookies["juserpower"].Expires= System.DateTime.Now.AddDays(lexpire);
+				}// end if
+				else
+				{
+					DataSet dsb=new DataSet();
+					dsb=login.UsernameDet(this.username.Text.Trim(),"User_Infor");
+					Response.Cookies["jusername"].Value=dsb.Tables["User_Infor"].Rows[0][1].ToString();
+					Response.Cookies["juserpower"].Value=dsb.Tables["User_Infor"].Rows[0][2].ToString();
+				}
+				
+				Response.Redirect("logininfor.aspx");
+			}// end if
+			else
+			{
+				Response.Redirect("logine.aspx");
+			}
+		}
+	}
+}

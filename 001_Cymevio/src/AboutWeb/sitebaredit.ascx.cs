@@ -1,0 +1,61 @@
+namespace Cymevio.AboutWeb
+{
+	using System;
+	using System.Data;
+	using System.Web;
+	using System.Web.UI.WebControls;
+	using System.Web.UI.HtmlControls;
+	using WebClassOne;
+
+	/// <summary>
+	///		sitebaredit 的摘要说明。
+	/// </summary>
+	public class sitebaredit : System.Web.UI.UserControl
+	{
+		protected System.Web.UI.WebControls.Label Label1;
+		protected System.Web.UI.WebControls.Label MainBoardText;
+		protected System.Web.UI.WebControls.Label MainBoardTitle;
+		protected System.Web.UI.WebControls.Label Label2;
+		public  string MainBoardDetLink;
+		public  string MainBoardTitleLink;
+		protected int id;
+		protected int aid;
+
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			DataSet ds =new DataSet();
+			MainTable myds =new MainTable();
+			id=System.Convert.ToInt32(Request.QueryString["id"]);
+			ds=myds.MainBoardDet("Main_Type",id);
+			MainBoardDetLink =ds.Tables["Main_Type"].Rows[0][0].ToString();
+			MainBoardText.Text=ds.Tables["Main_Type"].Rows[0][1].ToString();
+
+            MainTable myds1 = new MainTable();
+            DataSet ds1 = new DataSet();
+			aid=System.Convert.ToInt32(Request.QueryString["aid"]);
+			ds1=myds1.ArticleDet("Article_List",aid);
+			MainBoardTitle.Text=ds1.Tables["Article_List"].Rows[0][0].ToString();
+			MainBoardTitleLink=ds1.Tables["Article_List"].Rows[0][7].ToString();
+		}
+
+		#region Web 窗体设计器生成的代码
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		///		设计器支持所需的方法 - 不要使用代码编辑器修改
+		///		此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+		#endregion
+	}
+}

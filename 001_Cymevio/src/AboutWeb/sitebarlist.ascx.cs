@@ -1,0 +1,75 @@
+namespace Cymevio.AboutWeb
+{
+	using System;
+	using System.Text;
+	using System.Data;
+	using System.Web;
+	using System.Web.UI.WebControls;
+	using System.Web.UI.HtmlControls;
+	using WebClassOne;
+
+	/// <summary>
+	///		sitebarlist 的摘要说明。
+	/// </summary>
+	public class sitebarlist : System.Web.UI.UserControl
+	{
+		protected System.Web.UI.WebControls.Label Label1;
+		protected System.Web.UI.WebControls.Label MainBoardText;
+		public int id;
+		public  string MainBoardDetLink;
+
+
+		protected string getModerator(string strModerators)
+		{
+			StringBuilder strTemp = new StringBuilder();
+
+			if (strModerators != "")
+			{
+				string[] tempMods = strModerators.Split(',');
+				foreach (string mod in tempMods)
+				{
+					strTemp.Append("<a href=\"message_send.aspx?name=");
+					strTemp.Append(mod);
+					strTemp.Append("\" target=\"_blank\">");
+					strTemp.Append(mod);
+					strTemp.Append("</a> ");
+				}
+			}
+			else
+			{
+				strTemp.Append("暂无版主");
+			}
+			return strTemp.ToString();
+		}
+
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			DataSet ds =new DataSet();
+			MainTable myds =new MainTable();
+			id=System.Convert.ToInt32(Request.QueryString["id"]);
+			ds=myds.MainBoardDet("Main_Type",id);
+			MainBoardDetLink =ds.Tables["Main_Type"].Rows[0][0].ToString();
+			MainBoardText.Text=ds.Tables["Main_Type"].Rows[0][1].ToString();
+		}
+
+		#region Web 窗体设计器生成的代码
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		///		设计器支持所需的方法 - 不要使用代码编辑器修改
+		///		此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+		#endregion
+	}
+}

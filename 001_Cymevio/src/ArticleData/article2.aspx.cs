@@ -1,0 +1,110 @@
+namespace Cymevio.ArticleData {
+	using System;
+	using System.Data;
+	using System.Web;
+	using System.Web.UI.WebControls;
+	using System.Web.UI.HtmlControls;
+	
+	/// <summary>
+	///		文章置顶管理
+	/// </summary>
+	public class article2 : System.Web.UI.UserControl
+	{ 
+		public int aid;
+		public int id;
+		public int ArticleType;
+		private WebClassOne.MainTable MainTableDetail=new WebClassOne.MainTable();
+		public DataSet ds=new DataSet();
+		protected System.Web.UI.WebControls.HyperLink HyperLink2;
+		protected System.Web.UI.WebControls.HyperLink HyperLink1;
+		protected System.Web.UI.WebControls.Button Button1;
+		protected System.Web.UI.WebControls.Label returnid;
+		protected System.Web.UI.WebControls.Label doone;
+		protected System.Web.UI.WebControls.Label borderid;
+		protected System.Web.UI.WebControls.Label announceid;
+		protected System.Web.UI.WebControls.Label pubtime;
+		protected System.Web.UI.WebControls.TextBox reason;
+		protected System.Web.UI.WebControls.Label Label5;
+		protected System.Web.UI.WebControls.Label Label3;
+		protected System.Web.UI.WebControls.Label author;
+		protected System.Web.UI.HtmlControls.HtmlTable TABLE2;
+		protected System.Web.UI.HtmlControls.HtmlTable TABLE3;
+		protected System.Web.UI.WebControls.Label Label1;
+		protected System.Web.UI.WebControls.RadioButtonList iftop;
+		protected System.Web.UI.WebControls.Label title;
+
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			if (!this.Page.IsPostBack)
+				if (Request.Cookies["juserpower"]==null)
+					Response.Redirect("login.aspx");
+				else
+					if (Request.Cookies["juserpower"].Value.ToString()!="2")
+					Response.Redirect("error_infor.aspx?errorid=1");
+				else
+				{
+					int vIDadmin=MainTableDetail.AdminCountR(Convert.ToInt32(Request.QueryString["id"]),Request.Cookies["jusername"].Value.ToString());															
+					if (vIDadmin==0 && Request.Cookies["jusername"].Value.ToString()!="站点管理员") 
+						Response.Redirect("error_infor.aspx?errorid=1");
+					else
+					{
+						id=Convert.ToInt32(Request.QueryString["id"]);
+						aid=Convert.ToInt32(Request.QueryString["aid"]);
+						ds=MainTableDetail.ArticleDet("Article_List",aid);
+
+						announceid.Text=Request.QueryString["aid"].ToString();
+						borderid.Text=Request.QueryString["id"].ToString();
+						if (ds.Tables["Article_List"].Rows[0][8].ToString()=="0")
+							returnid.Text=ds.Tables["Article_List"].Rows[0][7].ToString();
+						else				
+							returnid.Text=ds.Tables["Article_List"].Rows[0][8].ToString();
+						title.Text=ds.Tables["Article_List"].Rows[0][0].ToString();					
+						author.Text=ds.Tables["Article_List"].Rows[0][2].ToString();
+						string aa=ds.Tables["Article_List"].Rows[0][9].ToString();
+						if (aa=="0")
+							iftop.Items[0].Selected=true;
+						else
+							iftop.Items[1].Selected=true;
+						ArticleType=Convert.ToInt32(ds.Tables["Article_List"].Rows[0][6].ToString());
+						if (id!=ArticleType)
+							Response.Redirect("error_infor.aspx?errorid=1");
+						if (ds.Tables["Article_List"].Rows[0][2].ToString()=="站点管理员" && Request.Cookies["jusername"].Value.ToString()!="站点管理员") 
+							Response.Redirect("error_infor.aspx?errorid=1");
+					}
+				}
+		}
+
+		override protected void OnInit(EventArgs e)
+		{
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		private void InitializeComponent()
+		{    
+			this.Button1.Click += new System.EventHandler(this.Button1_Click);
+			this.Load += new System.EventHandler(this.Page_Load);
+
+		}
+
+		private void Button1_Click(object sender, System.EventArgs e)
+		{
+			if (reason.Text.Trim().Length < 2)
+			{				
+				Response.Write("<script>alert('请检查以下操作是否进行：操作理由不能为空。');history.back();</script>");
+				Response.End();
+			}
+			else
+			{
+				TABLE2.Visible=false;
+				TABLE3.Visible=true;
+
+				int VIf1=MainTableDetail.EditTop(Convert.ToInt32(iftop.SelectedValue.Trim()),Convert.ToInt32(announceid.Text.Trim()));
+				int VIf2=MainTableDetail.AddSiteLog(Convert.ToInt32(announceid.Text.Trim()),Convert.ToInt32(borderid.Text.Trim()),author.Text.Trim(),Request.Cookies["jusername"].Value.ToString(),"[文章置顶管理]"+reason.Text.Trim(),Request.UserHostAddress.Trim());
+									
+				HyperLink1.NavigateUrl="../websource/bbs/maintable.aspx?id="+borderid.Text;
+				HyperLink2.NavigateUrl="../websource/bbs/article_det.aspx?id="+borderid.Text+"&aid="+returnid.Text+"&pageindex=1";						
+			}
+		}
+	}
+}

@@ -1,0 +1,41 @@
+namespace Cymevio.WebSource.BBS
+{
+	using System;
+	using System.Web;
+	using System.Web.UI.WebControls;
+	using System.Web.UI.HtmlControls;
+
+	public class logout : System.Web.UI.Page
+	{
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			Response.Cookies["jusername"].Value="";
+			Response.Cookies["jusername"].Expires=new DateTime(1979,10,21);
+			Response.Cookies["juserpower"].Value="";
+			Response.Cookies["juserpower"].Expires=new DateTime(1979,10,21);
+			Response.Cookies["lastlink"].Value="";
+			Response.Cookies["lastlink"].Expires=new DateTime(1979,10,21);
+			Response.Redirect("index.aspx");
+		}
+
+		#region Web 窗体设计器生成的代码
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+		#endregion
+	}
+}
