@@ -35,7 +35,7 @@ start() {
 	[ -d "$run/db/mysql" ] || mariadb-install-db --user=root --datadir="$run/db" --auth-root-authentication-method=normal >"$run/mariadb.log" 2>&1
 	mariadbd --user=root --datadir="$run/db" --socket="$run/db.sock" --pid-file="$run/mariadb.pid" --log-error="$run/mariadb.log" \
 		--skip-networking --sql-mode=MSSQL --lower-case-table-names=1 \
-		--character-set-server=utf8mb4 --collation-server=utf8mb4_unicode_ci &
+		--character-set-server=utf8mb4 --collation-server=utf8mb4_unicode_ci >>"$run/mariadb.log" 2>&1 &
 	wait_for MariaDB test -S "$run/db.sock"
 
 	dotnet stubs/SqlServer/bin/Debug/SqlServer.dll --port "$SQL_PORT" --schema 002_WebClassOne/Cymevio.sql \
@@ -55,6 +55,7 @@ start() {
 
 	mkdir -p "$run/nginx"
 	cat >"$run/nginx.conf" <<CONF
+user root;
 worker_processes 1;
 pid $run/nginx.pid;
 error_log $run/nginx.log;
