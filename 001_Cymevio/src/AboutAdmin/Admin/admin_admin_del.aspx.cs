@@ -34,9 +34,10 @@ namespace Cymevio.AboutAdmin.Admin
 			DataSet ds=new DataSet();
 
 			ds=recordel.DelAdminDetail(Convert.ToInt32(Request.QueryString["id"]),"Admin_Infor");
+			if(ds.Tables["Admin_Infor"].Rows.Count>0) DelPower=Convert.ToInt32(ds.Tables["Admin_Infor"].Rows[0][0]);
 
 
-			if(DelResultCount == 1)
+			if(DelResultCount == 1 && DelPower == 2)
 				Label6.Text="删除失败!不能删除最后一个高级管理员!";
 			else
 			{

@@ -122,7 +122,7 @@ namespace Cymevio.AboutAdmin.AdminImage
 				//随机产生13位数
 				System.Random ra=new Random();
 				double myra=ra.NextDouble()*10000000000000;
-				newname=newname + myra.ToString().Substring(0,myra.ToString().LastIndexOf(".")) + ImageExt;
+				newname=newname + ((long)myra).ToString() + ImageExt;
 				//原始图片删除
 				System.IO.File.Delete(Server.MapPath("../../JianImages/" + imagefile + "/" + filename));
 				//传图的路径

@@ -91,8 +91,8 @@ namespace Cymevio.AboutAdmin.AdminImage
 	            
 	            Random ro=new Random();
 	            double dd=ro.NextDouble()*10000000000000;
-	            newname=newname+dd.ToString().Substring(0,(dd.ToString().LastIndexOf(".")))+idname;
-			  string filepath=Server.MapPath("../../DratavikImages/"+imagefile+"/");
+	            newname=newname+((long)dd).ToString()+idname;
+			  string filepath=Server.MapPath("../../JianImages/"+imagefile+"/");
 			  filepath+=newname;
 			  myFile.PostedFile.SaveAs(filepath);
 			  LabelError.Text="<a href=admin_news_file.aspx?id="+imageid+"&aboutype="+aboutype+"><font color=red>文件上传成功，请返回..</font></a>";

@@ -31,7 +31,7 @@ namespace Cymevio.AboutAdmin.AdminImage
 			{
 				tablename="News_List";
 			    tablefield="NewsId";
-				imagefile="AboutNews";
+				imagefile="aboutnews";
 				maxnum=50;
 			}
 			if(aboutype=="2")
