@@ -9,6 +9,8 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Web;
 
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Cymevio.Tests
 {
 	/// <summary>A browser session on the running site (CYM_URL): cookies, redirects and ASP.NET form post-backs.</summary>
