@@ -83,8 +83,8 @@ namespace Cymevio.ArticleData
 				//查找编辑是否是用户本人，二轮是否是版主本人
 				ds=addarticle.ArticleDet("Article_List",aid);
 				username.Text=ds.Tables["Article_List"].Rows[0][2].ToString();
-				title.Text=ds.Tables["Article_List"].Rows[0][0].ToString();
-				Content.Text=ds.Tables["Article_List"].Rows[0][1].ToString();
+				title.Text=ArticleUbb.StrDecode(ds.Tables["Article_List"].Rows[0][0].ToString());
+				Content.Text=ArticleUbb.StrDecode(ds.Tables["Article_List"].Rows[0][1].ToString());
 				eid.Text=ds.Tables["Article_List"].Rows[0][7].ToString();
 				parent.Text=ds.Tables["Article_List"].Rows[0][8].ToString();
 
@@ -247,14 +247,14 @@ namespace Cymevio.ArticleData
 				{
 					//定义新的文件名
 					DateTime time1=DateTime.Now;
-					string strFileNameA = time1.ToString();
+					string strFileNameA = time1.ToString("yyyyMMddHHmmss");
 					strFileNameA=strFileNameA.Replace(" ","");
 					strFileNameA=strFileNameA.Replace("-","");
 					strFileNameA=strFileNameA.Replace(":","");
 					Random r1=new Random();
 					double vCodeR;
 					vCodeR=r1.NextDouble()*10000000000000;
-					strFileNameA=strFileNameA+(vCodeR.ToString()).Substring(0,(vCodeR.ToString()).LastIndexOf("."))+fileExtension;
+					strFileNameA=strFileNameA+((long)vCodeR).ToString()+fileExtension;
 					//提取系统时间
 					string Folder_Year=Convert.ToDateTime(System.DateTime.Now).ToString("yyyy");
 					string Folder_Month=Convert.ToDateTime(System.DateTime.Now).ToString("MM");
@@ -271,6 +271,7 @@ namespace Cymevio.ArticleData
 					if (".gif,.jpg,.jpeg,.bmp,.png".IndexOf(fileExtension.ToLower())>=0)
 					{
 						System.Drawing.Image img=System.Drawing.Image.FromFile(dirPath);
+						if((img.PixelFormat&System.Drawing.Imaging.PixelFormat.Indexed)!=0){System.Drawing.Image t=img;img=new Bitmap(t);t.Dispose();}//gif等索引色图片不能生成graphics对象，先转为真彩色
 						System.Drawing.Image img2=System.Drawing.Image.FromFile(Server.MapPath(".")+"/../../images/copy.gif");
 						System.Drawing.Graphics g=System.Drawing.Graphics.FromImage(img);
 						g.DrawImage(img2,new Rectangle(img.Width-img2.Width,img.Height-img2.Height,img2.Width,img2.Height),0,0,img2.Width,img2.Height,System.Drawing.GraphicsUnit.Pixel);

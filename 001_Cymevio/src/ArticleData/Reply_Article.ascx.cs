@@ -195,14 +195,14 @@ namespace Cymevio.ArticleData
 				if(allowext>=0&&filelen>0&&filelen<1024*uploadlimit)
 				{
 					DateTime dtb=DateTime.Now;         
-					string filesavename=dtb.ToString();
+					string filesavename=dtb.ToString("yyyyMMddHHmmss");
 						
 					filesavename = filesavename.Replace(" ", "" );
 					filesavename = filesavename.Replace("-", "" );
 					filesavename = filesavename.Replace(":", "" );                                      
 					Random rnd=new Random();
 					double fileit = rnd.NextDouble()*10000000000000;
-					filesavename = filesavename + fileit.ToString().Substring(0,fileit.ToString().LastIndexOf(".")) + fileext;
+					filesavename = filesavename + ((long)fileit).ToString() + fileext;
 				
 					string uploadyear=System.Convert.ToDateTime(DateTime.Now).ToString("yyyy");
 					string uploadmonth =System.Convert.ToDateTime(DateTime.Now).ToString("MM");
@@ -219,6 +219,7 @@ namespace Cymevio.ArticleData
 					if(".gif,.jpg,.jpeg,.bmp,.png".IndexOf(fileext.ToLower())>=0)
 					{
 						System.Drawing.Image img = System.Drawing.Image.FromFile(myfilesaverpath);//原图片
+						if((img.PixelFormat&System.Drawing.Imaging.PixelFormat.Indexed)!=0){System.Drawing.Image t=img;img=new Bitmap(t);t.Dispose();}//gif等索引色图片不能生成graphics对象，先转为真彩色
 						System.Drawing.Image img2 = System.Drawing.Image.FromFile(Server.MapPath(".")+"/../../images/copy.gif");//版权图
 						System.Drawing.Graphics tg1 = System.Drawing.Graphics.FromImage(img); 
 						GraphicsUnit units= GraphicsUnit.Pixel;

@@ -177,13 +177,13 @@ namespace Cymevio.ArticleData
 				{
 					//保存文件,完善代码，按时间和日期重命名文件
 					DateTime now=DateTime.Now;
-					string newfn=now.ToString();
+					string newfn=now.ToString("yyyyMMddHHmmss");
 					newfn=newfn.Replace(" ","");
 					newfn=newfn.Replace("-","");
 					newfn=newfn.Replace(":","");
 					Random r=new Random();
 					double e1=r.NextDouble()*10000000000000;
-					newfn=newfn+e1.ToString().Substring(0,e1.ToString().LastIndexOf("."))+fileExtension;
+					newfn=newfn+((long)e1).ToString()+fileExtension;
                     //新增年月文件夹
 
 					string   year=Convert.ToDateTime(System.DateTime.Now).ToString("yyyy");
@@ -207,6 +207,7 @@ namespace Cymevio.ArticleData
 					{
 						//**************添加web水印****************
 						System.Drawing.Image IMG_Src = System.Drawing.Image.FromFile(savePath);
+						if((IMG_Src.PixelFormat&System.Drawing.Imaging.PixelFormat.Indexed)!=0){System.Drawing.Image t=IMG_Src;IMG_Src=new Bitmap(t);t.Dispose();}//gif等索引色图片不能生成graphics对象，先转为真彩色
 						System.Drawing.Image IMG_OverRlay = System.Drawing.Image.FromFile(Server.MapPath(".")+"/../../images/copy.gif");
 
 						System.Drawing.Graphics gif = System.Drawing.Graphics.FromImage(IMG_Src);//生成graphics对象
