@@ -195,7 +195,9 @@ namespace Cymevio.Tests
 					Url = url;
 					if ((int)Status >= 300 && (int)Status < 400)
 					{
-						url = new Uri(url, response.Headers["Location"]);
+						// the site sends non-ASCII redirect targets raw, in UTF-8, as browsers read them
+						var location = Encoding.UTF8.GetString(Encoding.GetEncoding("ISO-8859-1").GetBytes(response.Headers["Location"]));
+						url = new Uri(url, location);
 						method = "GET";
 						body = null;
 						continue;

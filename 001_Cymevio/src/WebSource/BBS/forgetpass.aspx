@@ -1,0 +1,13 @@
+<%@ Page Language="c#" AutoEventWireup="false" Inherits="System.Web.UI.Page" %>
+<%@ Register TagPrefix="uc1" TagName="indexhead" Src="../../AboutWeb/indexhead.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="passget" Src="../../ArticleData/passget.ascx" %>
+<!DOCTYPE html>
+<html>
+<head><title>取回密码</title></head>
+<body>
+<form id="Form1" method="post" runat="server">
+<uc1:indexhead id="Indexhead1" runat="server" />
+<uc1:passget id="Passget1" runat="server" />
+</form>
+</body>
+</html>

@@ -1,0 +1,15 @@
+<%@ Page Language="c#" AutoEventWireup="false" Inherits="System.Web.UI.Page" %>
+<%@ Register TagPrefix="uc1" TagName="indexhead" Src="../../AboutWeb/indexhead.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="userboardinc" Src="../../AboutWeb/userboardinc.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="userboard_messagedel" Src="../../ArticleData/userboard_messagedel.ascx" %>
+<!DOCTYPE html>
+<html>
+<head><title>删除短消息</title></head>
+<body>
+<form id="Form1" method="post" runat="server">
+<uc1:indexhead id="Indexhead1" runat="server" />
+<uc1:userboardinc id="Userboardinc1" runat="server" />
+<uc1:userboard_messagedel id="Userboard_messagedel1" runat="server" />
+</form>
+</body>
+</html>
