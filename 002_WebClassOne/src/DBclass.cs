@@ -96,9 +96,9 @@ namespace DBclass
 		}
 
 		///<summary>
-		///返回第一行第一列的数值
+		///第一行第一列，没有或出错时为null
 		///</summary>
-		public int ExecuteCount(string sql)
+		private object Scalar(string sql)
 		{
 			using(SqlConnection conn=NewConn())
 			{
@@ -106,14 +106,23 @@ namespace DBclass
 				{
 					conn.Open();
 					object o=new SqlCommand(sql,conn).ExecuteScalar();
-					return o==null||o==DBNull.Value?0:Convert.ToInt32(o);
+					return o==DBNull.Value?null:o;
 				}
 				catch(SqlException e)
 				{
 					Report(e);
-					return 0;
+					return null;
 				}
 			}
+		}
+
+		///<summary>
+		///返回第一行第一列的数值
+		///</summary>
+		public int ExecuteCount(string sql)
+		{
+			object o=Scalar(sql);
+			return o==null?0:Convert.ToInt32(o);
 		}
 
 		///<summary>
@@ -121,20 +130,7 @@ namespace DBclass
 		///</summary>
 		public int ExecScalar(string sql)
 		{
-			using(SqlConnection conn=NewConn())
-			{
-				try
-				{
-					conn.Open();
-					object o=new SqlCommand(sql,conn).ExecuteScalar();
-					return o==null||o==DBNull.Value?0:1;
-				}
-				catch(SqlException e)
-				{
-					Report(e);
-					return 0;
-				}
-			}
+			return Scalar(sql)==null?0:1;
 		}
 
 		///<summary>
