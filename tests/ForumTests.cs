@@ -36,6 +36,8 @@ namespace Cymevio.Tests
 			Assert.Equal(name, web.Cookie("jusername"));
 			Assert.Equal(mail, Db.Scalar("select UserEmail from User_Infor where UserCount=@p0", name));
 			Assert.Contains("密码：pw123", Db.Mail(mail));
+			web.Get("WebSource/BBS/user_board2.aspx");
+			Assert.Matches("checked=\"checked\"[^>]*value=\"男孩\"|value=\"男孩\"[^>]*checked", web.Html);
 			web = new Web();
 			web.Login(name, "pw123");
 			Assert.EndsWith("/logininfor.aspx", web.Url.AbsolutePath);

@@ -82,7 +82,7 @@ namespace Cymevio.Tests
 			int board = Db.AddBoard();
 			for (int i = 0; i < 12; i++)
 				Db.AddArticle(board, author, "about " + word + " " + i, "text");
-			Db.AddArticle(board, Db.AddUser(), "other " + word, "text");
+			Db.AddArticle(board, Db.AddUser(), "other " + word + " 已编辑", "text");
 			var web = As(author);
 
 			web.Get("WebSource/BBS/bbs_search.aspx");
@@ -96,6 +96,11 @@ namespace Cymevio.Tests
 			web.Get("WebSource/BBS/bbs_search.aspx");
 			web.Submit("Bbs_search1$Button1", "Bbs_search1$author", author);
 			Assert.Contains("记录总数：<b>12</b>", web.Html);
+
+			web.Submit("Filedel1$ButtonSearch", "Filedel1$searchfield", " " + word + " 已编辑 ");
+			Assert.Contains("记录总数：<b>1</b>", web.Html);
+			Assert.Contains("'>other " + word + " 已编辑", web.Html);
+			Assert.DoesNotContain("'>about " + word, web.Html);
 		}
 
 		[Fact]

@@ -7,7 +7,7 @@
 <tr><td>确认密码</td><td><asp:TextBox id="password1" runat="server" TextMode="Password" />
 <asp:CompareValidator id="CompareValidator1" runat="server" ControlToValidate="password1" ControlToCompare="password" ErrorMessage="两次密码不一致" /></td></tr>
 <tr><td>性别</td><td><asp:RadioButtonList id="usermale" runat="server" RepeatDirection="Horizontal" RepeatLayout="Flow">
-<asp:ListItem Selected="True">男</asp:ListItem><asp:ListItem>女</asp:ListItem></asp:RadioButtonList></td></tr>
+<asp:ListItem Selected="True">男孩</asp:ListItem><asp:ListItem>女孩</asp:ListItem></asp:RadioButtonList></td></tr>
 <tr><td>电子邮件</td><td><asp:TextBox id="useremail" runat="server" MaxLength="100" />
 <asp:RequiredFieldValidator id="RequiredFieldValidator7" runat="server" ControlToValidate="useremail" ErrorMessage="请填写电子邮件" />
 <asp:RegularExpressionValidator id="RegularExpressionValidator1" runat="server" ControlToValidate="useremail" ValidationExpression="\w+([-+.]\w+)*@\w+([-.]\w+)*" ErrorMessage="电子邮件格式不正确" /></td></tr>
