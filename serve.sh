@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Starts or stops one instance of the forum, all on 127.0.0.1: MariaDB (on a socket), the SQL Server
 # stand-in, the mail sink, fastcgi-mono-server4 and nginx. The instance keeps its files in .run/NAME:
-# the database, a copy of the web root with this instance's ports in its web.config, the mail, the logs.
+# the database, a copy of the web root with this instance's ports and machine key in its web.config, the mail, the logs.
 # Usage: serve.sh start|stop NAME, with the ports in HTTP_PORT, SQL_PORT and SMTP_PORT.
 set -eu
 cd "$(dirname "$0")"
@@ -30,7 +30,9 @@ stop() {
 start() {
 	mkdir -p "$run/mail" "$run/www"
 	cp -a --remove-destination 001_Cymevio/src/. "$run/www/"
-	sed -i -e "s/127.0.0.1,14330/127.0.0.1,$SQL_PORT/" -e "s/127.0.0.1:2525/127.0.0.1:$SMTP_PORT/" "$run/www/web.config"
+	[ -f "$run/machinekey" ] || od -An -tx1 -N64 /dev/urandom | tr -d ' \n' >"$run/machinekey"
+	sed -i -e "s/127.0.0.1,14330/127.0.0.1,$SQL_PORT/" -e "s/127.0.0.1:2525/127.0.0.1:$SMTP_PORT/" \
+		-e "s/AutoGenerate,IsolateApps/$(cat "$run/machinekey")/" "$run/www/web.config"
 
 	[ -d "$run/db/mysql" ] || mariadb-install-db --user=root --datadir="$run/db" --auth-root-authentication-method=normal >"$run/mariadb.log" 2>&1
 	mariadbd --user=root --datadir="$run/db" --socket="$run/db.sock" --pid-file="$run/mariadb.pid" --log-error="$run/mariadb.log" \

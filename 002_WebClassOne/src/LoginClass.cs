@@ -1,8 +1,10 @@
 using System.Data;
+using System.Text;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
+using System.Web.Security;
 namespace WebClassOne
 {
 	public class LoginClass:DBclass.DBclass
@@ -48,6 +50,30 @@ namespace WebClassOne
 		{				
 			string sql="Select Count(MessageId) from Site_Message where MessageTaker='"+SqlText.Escape(MessageTakerA)+"' and MessageReadIf=0";
 			return ExecuteCount(sql);
+		}
+		///<summary>
+		///登录Cookie（jusername、juserpower）的签名写在jusersign里，有效期与jusername相同
+		///</summary>
+		public static void SignCookies(HttpResponse response,string username,string power)
+		{
+			response.Cookies["jusersign"].Value=Sign(username,power);
+			response.Cookies["jusersign"].Expires=response.Cookies["jusername"].Expires;
+		}
+		///<summary>
+		///签名不符的登录Cookie不算数：从请求中去掉
+		///</summary>
+		public static void CheckCookies(HttpRequest request)
+		{
+			HttpCookie name=request.Cookies["jusername"],power=request.Cookies["juserpower"],sign=request.Cookies["jusersign"];
+			if((name!=null||power!=null)&&(name==null||sign==null||sign.Value!=Sign(name.Value,power==null?"":power.Value)))
+			{
+				request.Cookies.Remove("jusername");
+				request.Cookies.Remove("juserpower");
+			}
+		}
+		private static string Sign(string username,string power)
+		{
+			return MachineKey.Encode(Encoding.UTF8.GetBytes(username+"\n"+power),MachineKeyProtection.Validation);
 		}
 	}
 }

@@ -106,6 +106,7 @@ namespace Cymevio.AboutUser
 				{
 				}
 				Response.Cookies["jusername"].Value=this.username.Text.Trim();
+				LoginClass.SignCookies(Response,this.username.Text.Trim(),"");
 				Response.Write("<meta http-equiv='refresh' content='5;URL=index.aspx'>");
 			
 			}// end if(sum==1)

@@ -105,7 +105,7 @@ namespace Cymevio.AboutWeb
 					Response.Cookies["jusername"].Value=dsb.Tables["User_Infor"].Rows[0][1].ToString();
 					Response.Cookies["juserpower"].Value=dsb.Tables["User_Infor"].Rows[0][2].ToString();
 				}
-				
+				LoginClass.SignCookies(Response,Response.Cookies["jusername"].Value,Response.Cookies["juserpower"].Value);
 				Response.Redirect("logininfor.aspx");
 			}// end if
 			else

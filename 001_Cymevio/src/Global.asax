@@ -1,0 +1,1 @@
+<%@ Application Language="c#" Inherits="Cymevio.Global" %>
