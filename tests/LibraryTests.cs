@@ -2,6 +2,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Web;
 using WebClassOne;
 using Xunit;
@@ -32,6 +33,28 @@ namespace Cymevio.Tests
 			Assert.Equal(1, site.Article_List_Del(first));
 			Assert.Equal(0, site.Article_List_Del(first));
 			Assert.Single(site.Article_List("Article_List", author).Tables["Article_List"].Rows);
+
+			// two requests at once each get their own connection
+			Parallel.For(0, 8, i => Assert.Single(new ProcedureSite().Article_List("Article_List", author).Tables["Article_List"].Rows));
+		}
+
+		[Fact]
+		public void DeletesThatRemoveSeveralRowsReportSuccess()
+		{
+			string author = Db.AddUser();
+			int board = Db.AddBoard();
+			int topic = Db.AddArticle(board, author, "topic", "t");
+			Db.AddArticle(board, author, "reply", "r", topic);
+			Assert.Equal(1, new MainTable().DelArticle(topic));
+
+			Db.AddArticle(board, author, "one", "1");
+			Db.AddArticle(board, author, "two", "2");
+			var bbs = new AboutBBS();
+			Assert.Equal(1, bbs.DelBBSUserArticle(author));
+			Db.AddArticle(board, author, "three", "3");
+			Db.AddArticle(board, author, "four", "4");
+			Assert.Equal(1, bbs.DelBBSArticle(board));
+			Assert.Equal(0, (int)Db.Scalar("select count(*) from Article_List where ArticleType=@p0", board));
 		}
 
 		[Fact]
@@ -60,7 +83,7 @@ namespace Cymevio.Tests
 			Assert.Contains(manage.ChannelRepeaterC("c").Tables["c"].Rows.Cast<DataRow>(), r => (string)r["ChannelCode"] == "T93");
 			Assert.DoesNotContain(manage.ChannelRepeaterC("c").Tables["c"].Rows.Cast<DataRow>(), r => (int)r["ChannelId"] == id);
 
-			channels.DelChannel(id);
+			Assert.Equal(1, channels.DelChannel(id));
 			Assert.Equal(0, (int)Db.Scalar("select count(*) from Admin_Channel where ChannelId=@p0 or ChannelParent=@p0", id));
 		}
 

@@ -84,7 +84,7 @@ namespace WebClassOne
 			int n=0;
 			string strsql="Delete from  Main_Type_Admin where MainAdminForumId="+MainAdminForumIdA+" ";
 			n=ExecuteSql(strsql);
-			if(n==1)
+			if(n>=1)
 			{
 				return 1;
 			}
@@ -99,7 +99,7 @@ namespace WebClassOne
 			int n=0;
 			string strsql="Delete from  Article_List where ArticleType="+MainAdminForumIdA+" ";
 			n=ExecuteSql(strsql);
-			if(n==1)
+			if(n>=1)
 			{
 				return 1;
 			}
@@ -114,7 +114,7 @@ namespace WebClassOne
 			int n=0;
 			string strsql="Delete from Site_Log where LogBoardid="+LogBoardidA+" ";
 			n=ExecuteSql(strsql);
-			if(n==1)
+			if(n>=1)
 			{
 				return 1;
 			}
@@ -272,7 +272,7 @@ namespace WebClassOne
 			int n=0;
 			string strsql="Delete from Article_List where ArticleAuthor='"+SqlEsc(ArticleAuthorA)+"' ";
 			n=ExecuteSql(strsql);
-			if(n==1)
+			if(n>=1)
 			{
 				return 1;
 			}
@@ -287,7 +287,7 @@ namespace WebClassOne
 			int n=0;
 			string strsql="Delete from Site_Message where MessageTaker='"+SqlEsc(MessageTakerA)+"' ";
 			n=ExecuteSql(strsql);
-			if(n==1)
+			if(n>=1)
 			{
 				return 1;
 			}
@@ -311,7 +311,7 @@ namespace WebClassOne
 			int n=0;
 			string strsql="Delete from Site_Upfile where UpfileUsername='"+SqlEsc(UpfileUsernameA)+"' ";
 			n=ExecuteSql(strsql);
-			if(n==1)
+			if(n>=1)
 			{
 				return 1;
 			}
@@ -326,7 +326,7 @@ namespace WebClassOne
 			int n=0;
 			string strsql="Delete from Site_Log where LogToUser='"+SqlEsc(LogToUserA)+"' ";
 			n=ExecuteSql(strsql);
-			if(n==1)
+			if(n>=1)
 			{
 				return 1;
 			}

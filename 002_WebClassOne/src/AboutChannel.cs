@@ -115,7 +115,7 @@ namespace WebClassOne
 			int n=0;
 			string strsql="Delete from Admin_Channel where ChannelId="+ChannelIdA+" or ChannelParent="+ChannelIdA+"";
 			n=ExecuteSql(strsql);
-			if(n==1)
+			if(n>=1)
 			{
 				return 1;
 			}

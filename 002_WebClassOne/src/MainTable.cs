@@ -112,7 +112,7 @@ namespace WebClassOne
 			int result = 0; 
 			string myStr="Delete from Article_List where ArticleId="+ArticleIdIdA+" or ArticleParent="+ArticleIdIdA+"";
 			result = base.ExecuteSql(myStr);
-			if(result == 1)
+			if(result >= 1)
 				return 1;
 			else
 				return 0;
