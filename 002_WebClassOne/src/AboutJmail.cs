@@ -48,8 +48,14 @@ namespace WebClassOne
 		msg.Body = MailBody+"\n"+datenow;
 
 
-		msg.Send(MailConfigEmailHost,false);  // Send the message !
-		msg.Close();
+		try
+		{
+			msg.Send(MailConfigEmailHost,false);  // Send the message !
+		}
+		finally
+		{
+			msg.Close();
+		}
 
 		}
 	

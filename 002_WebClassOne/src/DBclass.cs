@@ -15,7 +15,7 @@ namespace DBclass
 		private TextWriter debugWriter=TextWriter.Null;
 
 		///<summary>
-		///数据库出错时的信息写到这里
+		///数据库出错时在这里提示；出错的详情（可能含SQL）只写到服务器的错误输出
 		///</summary>
 		public void OpenDebug(TextWriter writer)
 		{
@@ -29,7 +29,8 @@ namespace DBclass
 
 		private void Report(SqlException e)
 		{
-			debugWriter.WriteLine("数据库错误："+e.Message);
+			debugWriter.WriteLine("数据库错误");
+			Console.Error.WriteLine("数据库错误："+e.Message);
 		}
 
 		///<summary>
