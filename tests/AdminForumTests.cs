@@ -118,15 +118,20 @@ namespace Cymevio.Tests
 			Db.Exec("insert into Site_Message(MessageSender,MessageTaker) values('x',@p0)", user);
 			Db.Exec("insert into Site_Upfile(UpfileUsername,UpfileFilename) values(@p0,@p1)", user, "2000-01/" + user + ".txt");
 			string file = Upload("2000-01/" + user + ".txt", "data");
+			Db.Exec("update User_Infor set UserSign='a<b & c' where UserId=@p0", id);
 			Db.Exec("insert into Site_Log(LogBoardid,LogToUser) values(@p0,@p1)", board, user);
 			var web = Admin();
 			string list = "AboutAdmin/AdminBBS/admin_bbs_user.aspx" + Page("select count(*) from User_Infor where UserId>=@p0 and UserCount<>'超级站长'", id);
 			web.Get(list);
 			Assert.Contains(">" + user + "</a>", web.Html);
 
+			web.Submit("usersearch", "username", Db.Unique("nobody"));
+			Assert.Contains("该用户名不存在", web.Html);
+			web.Get(list);
 			web.Submit("usersearch", "username", user);
 			Assert.EndsWith("/admin_bbs_user_det.aspx", web.Url.AbsolutePath);
 			Assert.Contains(user + "@localhost", web.Html);
+			Assert.Contains("a&lt;b &amp; c", web.Html);
 
 			web.Get(list);
 			Follow(web, "admin_bbs_user_del.aspx?id=" + id);
@@ -214,6 +219,9 @@ namespace Cymevio.Tests
 			web.Get("AboutAdmin/AdminImage/admin_news_file.aspx?id=" + id + "&aboutype=1");
 			Assert.Contains("暂无附件", web.Html);
 			Follow(web, "admin_news_fileup.aspx");
+			web.SubmitFiles("Upload", new string[0], Web.File("myFile", "setup.exe", new byte[] { 1 }));
+			Assert.Contains("上传支持格式", web.Html);
+			Assert.Equal("", Db.Scalar("select AboutFile from News_List where NewsId=@p0", id));
 			web.SubmitFiles("Upload", new string[0], Web.File("myFile", "a.txt", Encoding.UTF8.GetBytes("first")));
 			Assert.Contains("文件上传成功", web.Html);
 			string first = (string)Db.Scalar("select AboutFile from News_List where NewsId=@p0", id);
@@ -223,6 +231,9 @@ namespace Cymevio.Tests
 			Assert.Equal("first", Encoding.UTF8.GetString(web.Bytes("JianImages/AboutNewsFile/" + first)));
 
 			Follow(web, "admin_news_fileedit.aspx");
+			web.SubmitFiles("Upload", new string[0], Web.File("myFile", "setup.exe", new byte[] { 1 }));
+			Assert.Contains("上传支持格式", web.Html);
+			Assert.Equal(first, Db.Scalar("select AboutFile from News_List where NewsId=@p0", id));
 			web.SubmitFiles("Upload", new string[0], Web.File("myFile", "b.txt", Encoding.UTF8.GetBytes("second")));
 			Assert.Contains("文件编辑成功", web.Html);
 			string second = (string)Db.Scalar("select AboutFile from News_List where NewsId=@p0", id);
@@ -235,6 +246,20 @@ namespace Cymevio.Tests
 			Assert.Contains("文件删除成功", web.Html);
 			Assert.Equal("", Db.Scalar("select AboutFile from News_List where NewsId=@p0", id));
 			Assert.False(File.Exists(Path.Combine(Www, "JianImages/AboutNewsFile", second)));
+		}
+
+		[Fact]
+		public void AttachmentPagesWithoutLoginGoToLogin()
+		{
+			string title = Db.Unique("news");
+			Db.Exec("insert into News_List(NewsTitle,AboutFile) values(@p0,'x.txt')", title);
+			int id = Int("select NewsId from News_List where NewsTitle=@p0", title);
+			foreach (var page in new[] { "admin_news_fileup.aspx", "admin_news_fileedit.aspx", "admin_news_filedel.aspx" })
+			{
+				var web = new Web();
+				web.Get("AboutAdmin/AdminImage/" + page + "?id=" + id + "&aboutype=1&filename=x.txt");
+				Assert.EndsWith("/AboutAdmin/login.aspx", web.Url.AbsolutePath);
+			}
 		}
 
 		[Fact]

@@ -52,9 +52,21 @@ namespace Cymevio.Tests
 			string wrong = ((int.Parse(code) + 1) % 10000).ToString("D4");
 			web.Submit("login1$Button1", "login1$username", name, "login1$password", "pw" + name, "login1$check", wrong);
 			Assert.Contains("验证码输入错误", web.Html);
+			code = CheckCode.Read(web.Bytes("AboutAdmin/imagecome.aspx"));
 			web.Submit("login1$Button1", "login1$username", name, "login1$password", "pw" + name, "login1$check", code);
 			Assert.EndsWith("/AboutAdmin/mainboard.aspx", web.Url.AbsolutePath);
 			Assert.Equal("127.0.0.1", Db.Scalar("select AdminLastLoginIp from Admin_Infor where AdminCount=@p0", name));
+		}
+
+		/// <summary>Images turned off: no code was drawn for this visit, so none is accepted.</summary>
+		[Fact]
+		public void LoginWithoutTheCheckCodeImageIsRefused()
+		{
+			string name = NewAdmin(0, "D10");
+			var web = new Web();
+			web.Get("AboutAdmin/login.aspx");
+			web.Submit("login1$Button1", "login1$username", name, "login1$password", "pw" + name, "login1$check", "1234");
+			Assert.Contains("验证码输入错误", web.Html);
 		}
 
 		[Fact]
@@ -145,6 +157,8 @@ namespace Cymevio.Tests
 			Assert.Equal("new" + name + "@localhost", row[3]);
 
 			web.Get("AboutAdmin/Admin/admin_admin_del.aspx?id=" + Id(name));
+			Assert.NotNull(Db.Scalar("select AdminId from Admin_Infor where AdminCount=@p0", name));
+			web.Submit("Button1");
 			Assert.Contains("删除成功", web.Html);
 			Assert.Null(Db.Scalar("select AdminId from Admin_Infor where AdminCount=@p0", name));
 		}
@@ -157,6 +171,8 @@ namespace Cymevio.Tests
 			var web = LoggedIn(0, "XYZASP", out me);
 			string name = NewAdmin(0, "D10");
 			web.Get("AboutAdmin/Admin/admin_admin_del.aspx?id=" + Id(name));
+			Assert.NotNull(Db.Scalar("select AdminId from Admin_Infor where AdminCount=@p0", name));
+			web.Submit("Button1");
 			Assert.Contains("删除成功", web.Html);
 			Assert.Null(Db.Scalar("select AdminId from Admin_Infor where AdminCount=@p0", name));
 		}

@@ -52,7 +52,9 @@ namespace Cymevio.AboutAdminData
 
 		private void Button1_Click(object sender, System.EventArgs e)
 		{
-			if(check.Text!=Session["CheckNum"].ToString())
+			string checknum=(string)Session["CheckNum"];
+			Session["CheckNum"]=null;
+			if(check.Text!=checknum)
 				Label4.Text="验证码输入错误。请重新输入";
 			else
 			{
@@ -62,10 +64,10 @@ namespace Cymevio.AboutAdminData
 				if(check==1)
 				{
 			
-					if(Request.ServerVariables["HTTP_VIA"]!=null) {
+					if(Request.ServerVariables["HTTP_VIA"]!=null && Request.ServerVariables["HTTP_X_FORWARDED_FOR"]!=null) {
                			AdminLastLoginIpD=Request.ServerVariables["HTTP_X_FORWARDED_FOR"].ToString(); }
 						//获取代理IP
-           				else if(Request.ServerVariables["HTTP_VIA"]!=null)
+           				else if(Request.ServerVariables["HTTP_VIA"]!=null && Request.ServerVariables["HTTP_X_FORWARDED_FOR"]!=null)
               			{ AdminLastLoginIpD=Request.ServerVariables["HTTP_X_FORWARDED_FOR"].ToString(); } 
 						//获取代理IP
             			else{AdminLastLoginIpD=Request.ServerVariables["REMOTE_ADDR"].ToString(); }

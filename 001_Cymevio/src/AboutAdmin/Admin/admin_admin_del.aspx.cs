@@ -16,6 +16,7 @@ namespace Cymevio.AboutAdmin.Admin
 		protected System.Web.UI.WebControls.HyperLink HyperLink2;
 		protected System.Web.UI.HtmlControls.HtmlTable TABLE2;
 		protected System.Web.UI.WebControls.HyperLink HyperLink1;
+		protected System.Web.UI.WebControls.Button Button1;
 		public WebClassOne.AboutAdminD recordel=new WebClassOne.AboutAdminD();
 		public int DelResultCount,DelResult,DelPower;
 
@@ -28,6 +29,8 @@ namespace Cymevio.AboutAdmin.Admin
 			else{ 
 				Response.Redirect( "../logine.aspx");
 			}
+			if(!IsPostBack)
+				return;
 
 			DelResultCount=recordel.DelAdminCount("Admin_Infor");
 

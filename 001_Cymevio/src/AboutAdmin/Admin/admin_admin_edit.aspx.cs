@@ -68,7 +68,7 @@ namespace Cymevio.AboutAdmin.Admin
 				string str=ds.Tables["Admin_Infor"].Rows[0][5].ToString();
 				for(int i=0;i<=managelist.Items.Count-1;i++)
 				{
-					int pos=str.IndexOf(managelist.Items[i].Value);
+					int pos=Array.IndexOf(str.Split(','),managelist.Items[i].Value);
 					if(pos>=0) 
 						managelist.Items[i].Selected=true;
 				}

@@ -29,6 +29,10 @@ namespace Cymevio.AboutAdmin.Admin
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["adminj"]==null)
+			{
+				Response.Redirect("../logine.aspx");
+			}
 		}
 
 		#region Web Form 设计器生成的代码

@@ -19,7 +19,7 @@ namespace Cymevio.AboutAdmin.AdminBBS
 		protected string getfiletype(string strfiletype)
 		{
 			string StrImages =".gif,.jpg,.jpeg,.bmp,.png";
-			int i = StrImages.IndexOf(strfiletype.ToLower());
+			int i = Array.IndexOf(StrImages.Split(','), strfiletype.ToLower());
 			if ( i>=0 )
 				return "图片集";
 			else

@@ -65,9 +65,10 @@ namespace Cymevio.AboutAdmin.AdminBBS
 
 		private void Button1_Click(object sender, System.EventArgs e)
 		{
-				if(title.Text.Trim().Length == 0 || content.Text.Trim().Length == 0 || order.Text.Trim().Length==0)
+				int ordernum;
+				if(title.Text.Trim().Length == 0 || content.Text.Trim().Length == 0 || !int.TryParse(order.Text.Trim(),out ordernum))
 				{
-					Response.Write("<script>alert('名称/简介/序号都不允许为空!');history.back();</script>");
+					Response.Write("<script>alert('名称/简介/序号都不允许为空,序号须为整数!');history.back();</script>");
 					Response.End(); 
 				}
 			int result=recordlist.AddBBS(title.Text.Trim(),content.Text.Trim(),Convert.ToInt32(order.Text.Trim()));

@@ -85,6 +85,12 @@ namespace Cymevio.AboutAdmin.AdminBBS
 		//返回判断内容
 		private void Button1_Click(object sender, System.EventArgs e)
 		{
+			int ordernum;
+			if(title.Text.Trim().Length == 0 || content.Text.Trim().Length == 0 || !int.TryParse(order.Text.Trim(),out ordernum))
+			{
+				Response.Write("<script>alert('名称/简介/序号都不允许为空,序号须为整数!');history.back();</script>");
+				Response.End();
+			}
 			//初始化
 			TABLE1.Visible=false;
 			TABLE2.Visible=true;

@@ -8,7 +8,7 @@
 用户名 <asp:TextBox id="username" runat="server" /> <asp:Button id="usersearch" runat="server" Text="查找" />
 <asp:DataGrid id="DataGridAdmin" runat="server" AutoGenerateColumns="False">
 <Columns>
-<asp:TemplateColumn HeaderText="用户名"><ItemTemplate><a href='admin_bbs_user_det.aspx?id=<%# DataBinder.Eval(Container.DataItem,"UserId") %>&amp;page=<%# AspNetPager1.CurrentPageIndex %>'><%# DataBinder.Eval(Container.DataItem,"UserCount") %></a></ItemTemplate></asp:TemplateColumn>
+<asp:TemplateColumn HeaderText="用户名"><ItemTemplate><a href='admin_bbs_user_det.aspx?id=<%# DataBinder.Eval(Container.DataItem,"UserId") %>&amp;page=<%# AspNetPager1.CurrentPageIndex %>'><%# Server.HtmlEncode(DataBinder.Eval(Container.DataItem,"UserCount").ToString()) %></a></ItemTemplate></asp:TemplateColumn>
 <asp:BoundColumn DataField="UserEmail" HeaderText="邮箱" />
 <asp:BoundColumn DataField="UserPost" HeaderText="发帖" />
 <asp:TemplateColumn HeaderText="权限"><ItemTemplate><%# GetPower(DataBinder.Eval(Container.DataItem,"UserLevel").ToString()) %></ItemTemplate></asp:TemplateColumn>

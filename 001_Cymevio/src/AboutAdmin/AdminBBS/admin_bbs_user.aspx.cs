@@ -115,7 +115,7 @@ namespace Cymevio.AboutAdmin.AdminBBS
 		private void usersearch_Click(object sender, System.EventArgs e)
 		{
 			//返回字段判断
-			Response.Redirect("admin_bbs_user_search.aspx?name="+username.Text);
+			Response.Redirect("admin_bbs_user_search.aspx?name="+Server.UrlEncode(username.Text));
 		}
 
 	}

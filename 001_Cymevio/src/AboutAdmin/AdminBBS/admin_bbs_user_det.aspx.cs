@@ -87,12 +87,12 @@ namespace Cymevio.AboutAdmin.AdminBBS
 			myuserinfor = recordlist.UserListDet(Convert.ToInt32(Request.QueryString["id"]),"User_Infor");
 
 			userid.Text=myuserinfor.Tables["User_Infor"].Rows[0][0].ToString();
-			username.Text=myuserinfor.Tables["User_Infor"].Rows[0][1].ToString();
-			male.Text=myuserinfor.Tables["User_Infor"].Rows[0][3].ToString();
-			email.Text=myuserinfor.Tables["User_Infor"].Rows[0][4].ToString();
+			username.Text=Server.HtmlEncode(myuserinfor.Tables["User_Infor"].Rows[0][1].ToString());
+			male.Text=Server.HtmlEncode(myuserinfor.Tables["User_Infor"].Rows[0][3].ToString());
+			email.Text=Server.HtmlEncode(myuserinfor.Tables["User_Infor"].Rows[0][4].ToString());
 			oicq.Text=myuserinfor.Tables["User_Infor"].Rows[0][5].ToString();
-			homepage.Text=myuserinfor.Tables["User_Infor"].Rows[0][6].ToString();
-			sign.Text=myuserinfor.Tables["User_Infor"].Rows[0][7].ToString();
+			homepage.Text=Server.HtmlEncode(myuserinfor.Tables["User_Infor"].Rows[0][6].ToString());
+			sign.Text=Server.HtmlEncode(myuserinfor.Tables["User_Infor"].Rows[0][7].ToString());
 			ip.Text=myuserinfor.Tables["User_Infor"].Rows[0][8].ToString();
 			post.Text=myuserinfor.Tables["User_Infor"].Rows[0][9].ToString();
 			level.Text=GetPower(myuserinfor.Tables["User_Infor"].Rows[0][10].ToString());

@@ -35,7 +35,12 @@ namespace Cymevio.AboutAdmin.AdminBBS
 			
 			DataSet myuserinfor = new DataSet();
 			//处理需要返回的参数
-			myuserinfor = recordlist.UserListSearch(Request.QueryString["name"].ToString(),"User_Infor");
+			myuserinfor = recordlist.UserListSearch(Convert.ToString(Request.QueryString["name"]),"User_Infor");
+			if(myuserinfor.Tables["User_Infor"].Rows.Count==0)
+			{
+				Response.Write("<script>alert('该用户名不存在!');history.back();</script>");
+				Response.End();
+			}
 			
 			//返回
 			Response.Redirect("admin_bbs_user_det.aspx?id="+myuserinfor.Tables["User_Infor"].Rows[0][0].ToString());

@@ -41,6 +41,10 @@ namespace Cymevio.AboutAdmin.AdminImage
 		//页面代码
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["adminj"]==null)
+			{
+				Response.Redirect("../logine.aspx");
+			}
 			aboutype=Request.QueryString["aboutype"].ToString();
 			//判断新闻还是产品
 			if(aboutype=="1")

@@ -43,6 +43,10 @@ namespace Cymevio.AboutAdmin.AdminImage
 		//页面代码
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["adminj"]==null)
+			{
+				Response.Redirect("../logine.aspx");
+			}
 			aboutype=Request.QueryString["aboutype"].ToString();
 			filename=Request.QueryString["filename"].ToString();
 			//判断新闻还是产品

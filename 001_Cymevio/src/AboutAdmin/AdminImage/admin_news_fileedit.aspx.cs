@@ -41,6 +41,10 @@ namespace Cymevio.AboutAdmin.AdminImage
 		//页面代码
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["adminj"]==null)
+			{
+				Response.Redirect("../logine.aspx");
+			}
 			aboutype=Request.QueryString["aboutype"].ToString();
 			imageid=Convert.ToInt32(Request.QueryString["id"].ToString());
 			//判断新闻还是产品
@@ -110,6 +114,12 @@ namespace Cymevio.AboutAdmin.AdminImage
 				string ImagePath=myFile.PostedFile.FileName;
 				//取得文件扩展名
 				string ImageExt=System.IO.Path.GetExtension(ImagePath).ToString();
+				string allowext=".gif,.jpg,.jpeg,.bmp,.png,.rar,.txt,.doc,.zip";
+				if(Array.IndexOf(allowext.Split(','),ImageExt.ToLower())<0)
+				{
+					LabelError.Text="<font color=red>上传失败，上传支持格式："+allowext+"</font>";
+					return;
+				}
 				//取得当前时间
 				System.DateTime dt=new System.DateTime();
 				dt = System.DateTime.Now;
@@ -123,8 +133,6 @@ namespace Cymevio.AboutAdmin.AdminImage
 				System.Random ra=new Random();
 				double myra=ra.NextDouble()*10000000000000;
 				newname=newname + ((long)myra).ToString() + ImageExt;
-				//原始图片删除
-				System.IO.File.Delete(Server.MapPath("../../JianImages/" + imagefile + "/" + filename));
 				//传图的路径
 				string oldPath=Server.MapPath("../../JianImages/" + imagefile + "/");
 				oldPath +=newname;
@@ -134,6 +142,8 @@ namespace Cymevio.AboutAdmin.AdminImage
 				int i1=recordup.NewsListFile(imageid,tablename,tablefield,newname);
 				if(i1==1)
 				{
+					//原始图片删除
+					System.IO.File.Delete(Server.MapPath("../../JianImages/" + imagefile + "/" + filename));
 					LabelError.Text="<a href=admin_news_file.aspx?id=" + imageid + "&aboutype=" + aboutype + "><font color=red>文件编辑成功，请返回..</font></a>";
 				}
 				else

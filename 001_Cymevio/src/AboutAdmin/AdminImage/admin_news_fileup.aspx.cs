@@ -25,6 +25,10 @@ namespace Cymevio.AboutAdmin.AdminImage
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["adminj"]==null)
+			{
+				Response.Redirect("../logine.aspx");
+			}
 			//在此处放置用户代码以初始化页面
 			aboutype=Request.QueryString["aboutype"].ToString();
 			imageid=Convert.ToInt32(Request.QueryString["id"].ToString()); 
@@ -82,6 +86,12 @@ namespace Cymevio.AboutAdmin.AdminImage
 			{
 			  string filename=this.myFile.PostedFile.FileName;
 			  string idname=System.IO.Path.GetExtension(filename).ToString();
+			  string allowext=".gif,.jpg,.jpeg,.bmp,.png,.rar,.txt,.doc,.zip";
+			  if(Array.IndexOf(allowext.Split(','),idname.ToLower())<0)
+			  {
+			  LabelError.Text="<font color=red>上传失败，上传支持格式："+allowext+"</font>";
+			  return;
+			  }
 				DateTime myDate2=DateTime.Now;
 	            newname=myDate2.ToString();
 	            newname=newname.Replace(" ","");
@@ -95,10 +105,10 @@ namespace Cymevio.AboutAdmin.AdminImage
 			  string filepath=Server.MapPath("../../JianImages/"+imagefile+"/");
 			  filepath+=newname;
 			  myFile.PostedFile.SaveAs(filepath);
-			  LabelError.Text="<a href=admin_news_file.aspx?id="+imageid+"&aboutype="+aboutype+"><font color=red>文件上传成功，请返回..</font></a>";
+			  LabelError.Text="<a href=admin_news_file.aspx?id="+imageid+"&aboutype="+Server.UrlEncode(aboutype)+"><font color=red>文件上传成功，请返回..</font></a>";
 			  int maxsum=recordup.NewsListFile(imageid,tablename,tablefield,newname);
 			  if(maxsum==1)
-			  LabelError.Text="<a href=admin_news_file.aspx?id="+imageid+"&aboutype="+aboutype+"><font color=red>文件上传成功，请返回..</font></a>";
+			  LabelError.Text="<a href=admin_news_file.aspx?id="+imageid+"&aboutype="+Server.UrlEncode(aboutype)+"><font color=red>文件上传成功，请返回..</font></a>";
 			  else
 			  Response.Redirect("../login.aspx");
 			}

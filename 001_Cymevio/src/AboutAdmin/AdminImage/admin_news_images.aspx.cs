@@ -25,6 +25,10 @@ namespace Cymevio.AboutAdmin.AdminImage
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["adminj"]==null)
+			{
+				Response.Redirect("../logine.aspx");
+			}
 			//在此处放置用户代码以初始化页面
 			aboutype=Request.QueryString["aboutype"].ToString();
 			if(aboutype=="1")
@@ -91,10 +95,10 @@ namespace Cymevio.AboutAdmin.AdminImage
 				 LabelPic.Text+="<TD width=50%><img src=../../DratavikImages/"+imagefile+"/"+imageid+"_"+(a+1)+".jpg"+
 					 "  width=200> </TD>";
 				 if(a==picnum-1)
-					 LabelPic.Text+="<TD width=30% align=left><a href=admin_news_imagesedit.aspx?id="+imageid+"&order="+(a+1)+"&aboutype="+aboutype+">[编辑]</a>"+
-					 "<a href=admin_news_imagesdel.aspx?id="+imageid+"&order="+(a+1)+"&aboutype="+aboutype+">[删除]<a></TD>";
+					 LabelPic.Text+="<TD width=30% align=left><a href=admin_news_imagesedit.aspx?id="+imageid+"&order="+(a+1)+"&aboutype="+Server.UrlEncode(aboutype)+">[编辑]</a>"+
+					 "<a href=admin_news_imagesdel.aspx?id="+imageid+"&order="+(a+1)+"&aboutype="+Server.UrlEncode(aboutype)+">[删除]<a></TD>";
 				 else
-					 LabelPic.Text+="<TD width=30% align=left><a href=admin_news_imagesedit.aspx?id="+imageid+"&order="+(a+1)+"&aboutype="+aboutype+">[编辑]</a></TD>" ;
+					 LabelPic.Text+="<TD width=30% align=left><a href=admin_news_imagesedit.aspx?id="+imageid+"&order="+(a+1)+"&aboutype="+Server.UrlEncode(aboutype)+">[编辑]</a></TD>" ;
 				 LabelPic.Text+="</TR>" ;
 				}
 				 LabelPic.Text+="</TABLE>" ;

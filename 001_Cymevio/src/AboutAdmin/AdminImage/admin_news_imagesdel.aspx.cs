@@ -24,6 +24,10 @@ namespace Cymevio.AboutAdmin.AdminImage
 		public string tablename,tablefield,imagefile,aboutype;
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["adminj"]==null)
+			{
+				Response.Redirect("../logine.aspx");
+			}
 			//在此处放置用户代码以初始化页面
 			aboutype=Request.QueryString["aboutype"].ToString();
 			if(aboutype=="1")

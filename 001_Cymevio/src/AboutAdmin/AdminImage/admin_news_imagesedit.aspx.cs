@@ -24,6 +24,10 @@ namespace Cymevio.AboutAdmin.AdminImage
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["adminj"]==null)
+			{
+				Response.Redirect("../logine.aspx");
+			}
 			//在此处放置用户代码以初始化页面
 			aboutype=Request.QueryString["aboutype"].ToString();
 			if(aboutype=="1")
@@ -95,15 +99,15 @@ namespace Cymevio.AboutAdmin.AdminImage
 				// Check the filename.
 				string filename=this.myFile.PostedFile.FileName;
 				string idname=System.IO.Path.GetExtension(filename).ToString();
-				if(idname==".jpg")
+				if(idname.ToLower()==".jpg")
 				{
 					string filepath=Server.MapPath("../../DratavikImages/"+imagefile+"/");
 					filepath+=imaid+"_"+imorder+".jpg";
 					myFile.PostedFile.SaveAs(filepath);
-					LabelError.Text="<a href=admin_news_images.aspx?id="+imaid+"&aboutype="+aboutype+"><font color=red>图片上传成功，请返回..</font></a>";
+					LabelError.Text="<a href=admin_news_images.aspx?id="+imaid+"&aboutype="+Server.UrlEncode(aboutype)+"><font color=red>图片上传成功，请返回..</font></a>";
 				}
 				else
-					LabelError.Text="<font color=red>上传失败，上传支持格式：JPG"+"<a href=admin_news_imagesedit.aspx?id="+imaid+"&order="+imorder+"&aboutype="+aboutype+"><font color=red>重新上传..</font></a></font>";
+					LabelError.Text="<font color=red>上传失败，上传支持格式：JPG"+"<a href=admin_news_imagesedit.aspx?id="+imaid+"&order="+imorder+"&aboutype="+Server.UrlEncode(aboutype)+"><font color=red>重新上传..</font></a></font>";
 			}
 		}
 	}

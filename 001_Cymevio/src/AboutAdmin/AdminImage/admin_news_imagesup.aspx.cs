@@ -25,6 +25,10 @@ namespace Cymevio.AboutAdmin.AdminImage
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["adminj"]==null)
+			{
+				Response.Redirect("../logine.aspx");
+			}
 			//在此处放置用户代码以初始化页面
 			aboutype=Request.QueryString["aboutype"].ToString();
 			if(aboutype=="1")
@@ -99,7 +103,7 @@ namespace Cymevio.AboutAdmin.AdminImage
 			 // Check the filename.
 			  string filename=this.myFile.PostedFile.FileName;
 			  string idname=System.IO.Path.GetExtension(filename).ToString();
-			  if(idname==".jpg")
+			  if(idname.ToLower()==".jpg")
 			  {
 			  string filepath=Server.MapPath("../../DratavikImages/"+imagefile+"/");
 			  filepath+=imageid+"_"+(picnum+1)+".jpg";
