@@ -44,6 +44,18 @@ namespace Cymevio.Tests
 		}
 
 		[Fact]
+		public void RegisterWithTheOicqLeftEmpty()
+		{
+			string name = Db.Unique("r");
+			var web = new Web();
+			web.Get("WebSource/BBS/register.aspx");
+			web.Submit("AddUser1$Button1", "AddUser1$username", name, "AddUser1$password", "pw123", "AddUser1$password1", "pw123",
+				"AddUser1$useremail", name + "@localhost", "AddUser1$useroicq", "");
+			Assert.Contains("注册成功", web.Html);
+			Assert.Equal(0, Db.Scalar("select UserOicq from User_Infor where UserCount=@p0", name));
+		}
+
+		[Fact]
 		public void LoginByHeaderAndByPageAndAWrongPasswordLandsOnLogine()
 		{
 			string user = Db.AddUser(level: 1);
@@ -145,6 +157,34 @@ namespace Cymevio.Tests
 			Assert.Contains("[IMG]../BBS/UploadFile/" + files[0][0] + "[/IMG]", content);
 			Assert.Contains("[URL=../BBS/UploadFile/" + files[1][0] + "]", content);
 			Assert.Equal(102, Db.Scalar("select UserPost from User_Infor where UserCount=@p0", user));
+		}
+
+		[Fact]
+		public void AFileWithoutExtensionIsRefusedWhenReplyingOrEditing()
+		{
+			string user = Db.AddUser();
+			int board = Db.AddBoard();
+			int topic = Db.AddArticle(board, user, "topic", "text");
+			var web = LoggedIn(user);
+			foreach (string page in new[] { "reply_article", "article_edit" })
+			{
+				web.Get("WebSource/BBS/" + page + ".aspx?id=" + board + "&aid=" + topic);
+				web.SubmitFiles("Add_Article1$Upload", new string[0], Web.File("Add_Article1$myFile", "README", new byte[] { 104, 105 }));
+				Assert.Contains("文件上传失败", web.Html);
+			}
+			Assert.Equal(0, Db.Scalar("select count(*) from Site_Upfile where UpfileUsername=@p0", user));
+		}
+
+		[Fact]
+		public void ATopicTitleIsShownAsTyped()
+		{
+			string user = Db.AddUser(), title = "<br>" + Db.Unique("t");
+			int board = Db.AddBoard();
+			var web = LoggedIn(user);
+			web.Get("WebSource/BBS/add_article.aspx?id=" + board);
+			web.Submit("Add_Article1$Button1", "Add_Article1$title", title, "Add_Article1$Content", "long enough");
+			object topic = Db.Scalar("select ArticleId from Article_List where ArticleAuthor=@p0", user);
+			Assert.Contains("_title\">&lt;br&gt;" + title.Substring(4) + "</span>", web.Get("WebSource/BBS/article_det.aspx?id=" + board + "&aid=" + topic));
 		}
 
 		[Fact]

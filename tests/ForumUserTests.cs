@@ -104,6 +104,22 @@ namespace Cymevio.Tests
 		}
 
 		[Fact]
+		public void SearchKeepsPlusAndHashInTheTerm()
+		{
+			string word = Db.Unique("w");
+			int board = Db.AddBoard();
+			foreach (string lang in new[] { " C++", " C#", " C" })
+				Db.AddArticle(board, Db.AddUser(), word + lang + " tips", "text");
+			var web = As(Db.AddUser());
+			foreach (string term in new[] { word + " C++", word + " C#" })
+			{
+				web.Get("WebSource/BBS/bbs_search.aspx");
+				web.Submit("Bbs_search1$Button1", "Bbs_search1$title", term);
+				Assert.Contains("记录总数：<b>1</b>", web.Html);
+			}
+		}
+
+		[Fact]
 		public void AMessageIsSentReadAndDeleted()
 		{
 			string from = Db.AddUser(), to = Db.AddUser(), title = Db.Unique("m");
@@ -127,6 +143,32 @@ namespace Cymevio.Tests
 			Assert.EndsWith("error_infor.aspx?errorid=4", sender.Url.ToString());
 			Assert.Contains("删除", web.Get("WebSource/BBS/message_del.aspx?id=" + id));
 			Assert.Equal(0, Col("select count(*) from Site_Message where MessageId=@p0", id));
+		}
+
+		[Fact]
+		public void AMessageTitleIsShownAsTyped()
+		{
+			string to = Db.AddUser(), title = "<br>" + Db.Unique("m");
+			var sender = As(Db.AddUser());
+			sender.Get("WebSource/BBS/message_send.aspx?name=" + to);
+			sender.Submit("Messagesend1$Button1", "Messagesend1$title", title, "Messagesend1$content", "a<b and c");
+			int id = Col("select MessageId from Site_Message where MessageTitle=@p0 and MessageTaker=@p1", title, to);
+			var web = As(to);
+			Assert.Contains(">&lt;br&gt;" + title.Substring(4) + "</a>", web.Get("WebSource/BBS/user_board4.aspx"));
+			web.Get("WebSource/BBS/message_det.aspx?id=" + id);
+			Assert.Contains("&lt;br&gt;" + title.Substring(4), web.Html);
+			Assert.Contains("a&lt;b and c", web.Html);
+		}
+
+		[Fact]
+		public void DifferingNewPasswordsLeaveThePasswordAsItWas()
+		{
+			string me = Db.AddUser();
+			var web = As(me);
+			web.Get("WebSource/BBS/user_board3.aspx");
+			web.Submit("Userboard_passup1$ButtonPass", "Userboard_passup1$oldpass", "secret1", "Userboard_passup1$newpass", "next22", "Userboard_passup1$newpass1", "next33");
+			Assert.DoesNotContain("密码修改成功", web.Html);
+			As(me);
 		}
 
 		[Fact]

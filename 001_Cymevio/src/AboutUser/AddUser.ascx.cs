@@ -78,10 +78,12 @@ namespace Cymevio.AboutUser
 			//////////////////添加新用户//////////////////////////////////
 			AboutUser adduser=new AboutUser();
 			string pass1,pass2;
+			int oicq=0;
+			int.TryParse(this.useroicq.Text.Trim(),out oicq);
 			pass1=FormsAuthentication.HashPasswordForStoringInConfigFile(this.password.Text.Trim(),"MD5");
 			pass2=pass1.Substring(8,pass1.Length-16);
 			////////插入数据库//////////////
-			sum=adduser.AddUser(this.username.Text.Trim(),pass2,this.usermale.SelectedValue.Trim(),this.useremail.Text.Trim(),int.Parse(this.useroicq.Text.ToString()),this.userhomepage.Text.Trim(),this.usersign.Text.Trim(),Request.UserHostAddress.Trim());
+			sum=adduser.AddUser(this.username.Text.Trim(),pass2,this.usermale.SelectedValue.Trim(),this.useremail.Text.Trim(),oicq,this.userhomepage.Text.Trim(),this.usersign.Text.Trim(),Request.UserHostAddress.Trim());
             
 			if(sum==1)
 			{

@@ -31,6 +31,8 @@ namespace Cymevio.AboutWeb
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			// 在此处放置用户代码以初始化页面
+			if(Request.QueryString["errorid"]==null)
+				return;
 			if(Request.QueryString["errorid"].ToString()=="1")
 				Table1.Visible=true;
 			if(Request.QueryString["errorid"].ToString()=="2")

@@ -19,7 +19,7 @@ namespace Cymevio.AboutWeb
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			if(Request.QueryString["id"].ToString() != "")
+			if(Request.QueryString["id"] != null && Request.QueryString["id"].ToString() != "")
 			{
 				DataSet ds =new DataSet();
 				MainTable myds =new MainTable();

@@ -29,9 +29,9 @@ namespace Cymevio.AboutWeb
 				foreach (string mod in tempMods)
 				{
 					strTemp.Append("<a href=\"message_send.aspx?name=");
-					strTemp.Append(mod);
+					strTemp.Append(HttpUtility.UrlEncode(mod));
 					strTemp.Append("\" target=\"_blank\">");
-					strTemp.Append(mod);
+					strTemp.Append(HttpUtility.HtmlEncode(mod));
 					strTemp.Append("</a> ");
 				}
 			}

@@ -31,7 +31,7 @@ namespace Cymevio.ArticleData
 			if(Convert.IsDBNull(o) || (string)o=="")
 				return "尚未回复";
 			else
-				return "<a href='message_send.aspx?name="+o+"' target='_blank'>"+o+"</a>";
+				return "<a href='message_send.aspx?name="+HttpUtility.UrlEncode((string)o)+"' target='_blank'>"+HttpUtility.HtmlEncode((string)o)+"</a>";
 		}
 		public string GetPower(string power)
 		{

@@ -200,17 +200,17 @@ namespace Cymevio.ArticleData
 			{
 				TABLE1.Visible=false;
 				TABLE2.Visible=true;
-				HyperLink2.NavigateUrl="../websource/bbs/maintable.aspx?id="+Request.QueryString["id"];
+				HyperLink2.NavigateUrl="../websource/bbs/maintable.aspx?id="+HttpUtility.UrlEncode(Request.QueryString["id"]);
 
 				if (parent.Text=="0")
 				{
-					HyperLink1.NavigateUrl="../websource/bbs/article_det.aspx?id="+Request.QueryString["id"]+"&aid="+Request.QueryString["aid"];
-					Response.Write("<meta http-equiv='refresh' content='3;URL=article_det.aspx?id="+Request.QueryString["id"]+"&aid="+Request.QueryString["aid"]+"'>");
+					HyperLink1.NavigateUrl="../websource/bbs/article_det.aspx?id="+HttpUtility.UrlEncode(Request.QueryString["id"])+"&aid="+HttpUtility.UrlEncode(Request.QueryString["aid"]);
+					Response.Write("<meta http-equiv='refresh' content='3;URL=article_det.aspx?id="+HttpUtility.UrlEncode(Request.QueryString["id"])+"&aid="+HttpUtility.UrlEncode(Request.QueryString["aid"])+"'>");
 				}
 				else
 				{
-					HyperLink1.NavigateUrl="../websource/bbs/article_det.aspx?id="+Request.QueryString["id"]+"&aid="+parent.Text;
-					Response.Write("<meta http-equiv='refresh' content='3;URL=article_det.aspx?id="+Request.QueryString["id"]+"&aid="+parent.Text+"'>");
+					HyperLink1.NavigateUrl="../websource/bbs/article_det.aspx?id="+HttpUtility.UrlEncode(Request.QueryString["id"])+"&aid="+parent.Text;
+					Response.Write("<meta http-equiv='refresh' content='3;URL=article_det.aspx?id="+HttpUtility.UrlEncode(Request.QueryString["id"])+"&aid="+parent.Text+"'>");
 				}	
 			}
 			else
@@ -241,7 +241,7 @@ namespace Cymevio.ArticleData
 				//定义类型范围
 				string fileTypes=".gif,.jpg,.jpeg,.bmp,.png,.rar,.txt,.doc,.zip";
 				//判断文件类型是否符合规定
-				int AllowUp=fileTypes.IndexOf(fileExtension.ToLower());
+				int AllowUp=Array.IndexOf(fileTypes.Split(','),fileExtension.ToLower());
 
 				if(AllowUp>=0 && fileSize>0 && fileSize<1024*uploadlimit)
 				{
@@ -276,6 +276,7 @@ namespace Cymevio.ArticleData
 						System.Drawing.Graphics g=System.Drawing.Graphics.FromImage(img);
 						g.DrawImage(img2,new Rectangle(img.Width-img2.Width,img.Height-img2.Height,img2.Width,img2.Height),0,0,img2.Width,img2.Height,System.Drawing.GraphicsUnit.Pixel);
 						g.Dispose();
+						img2.Dispose();
 						string dirPath2=Server.MapPath("UploadFile/"+Folder_Year+"-"+Folder_Month+"/")+"9"+strFileNameA;
 						img.Save(dirPath2);			
 						img.Dispose();	

@@ -24,9 +24,9 @@ namespace Cymevio.ArticleData
 				foreach (string strModerator in strArrayModerators)
 				{
 					outStr.Append("<a href=\"message_send.aspx?name=");
-					outStr.Append(strModerator);
+					outStr.Append(HttpUtility.UrlEncode(strModerator));
 					outStr.Append("\" target=\"_blank\">");
-					outStr.Append(strModerator);
+					outStr.Append(HttpUtility.HtmlEncode(strModerator));
 					outStr.Append("</a> ");
 				}
 			}

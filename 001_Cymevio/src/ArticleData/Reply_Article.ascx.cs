@@ -191,7 +191,7 @@ namespace Cymevio.ArticleData
 				}
 
 				String fileextlist=".gif,.jpg,.jpeg,.bmp,.png,.rar,.txt,.doc,.zip";
-				int allowext=fileextlist.IndexOf(fileext.ToLower());
+				int allowext=Array.IndexOf(fileextlist.Split(','),fileext.ToLower());
 				if(allowext>=0&&filelen>0&&filelen<1024*uploadlimit)
 				{
 					DateTime dtb=DateTime.Now;         
@@ -225,6 +225,7 @@ namespace Cymevio.ArticleData
 						GraphicsUnit units= GraphicsUnit.Pixel;
 						tg1.DrawImage(img2, new Rectangle(img.Width - img2.Width, img.Height - img2.Height, img2.Width, img2.Height),0, 0, img2.Width, img2.Height, units);
 						tg1.Dispose();
+						img2.Dispose();
 
 						img.Save(myfilesaverpath2);
 						img.Dispose();

@@ -215,6 +215,7 @@ namespace Cymevio.ArticleData
 						gif.DrawImage(IMG_OverRlay,new System.Drawing.Rectangle(IMG_Src.Width-IMG_OverRlay.Width,IMG_Src.Height-IMG_OverRlay.Height,IMG_OverRlay.Width, IMG_OverRlay.Height),0,0,IMG_OverRlay.Width,IMG_OverRlay.Height,GraphicsUnit.Pixel);
 
 						gif.Dispose();
+						IMG_OverRlay.Dispose();
 						//**********保存文件为web的****************
 						IMG_Src.Save(srcSavePath);
 						IMG_Src.Dispose();

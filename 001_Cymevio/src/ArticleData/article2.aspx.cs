@@ -51,6 +51,8 @@ namespace Cymevio.ArticleData {
 						id=Convert.ToInt32(Request.QueryString["id"]);
 						aid=Convert.ToInt32(Request.QueryString["aid"]);
 						ds=MainTableDetail.ArticleDet("Article_List",aid);
+						if (ds.Tables["Article_List"].Rows.Count==0)
+							Response.Redirect("error_infor.aspx?errorid=1");
 
 						announceid.Text=Request.QueryString["aid"].ToString();
 						borderid.Text=Request.QueryString["id"].ToString();

@@ -50,7 +50,7 @@ namespace Cymevio.ArticleData
 			id=Convert.ToInt32(Request.QueryString["id"]);
 			ds =ArticleDetail.ArticleDet("Article_List",aid);
 			//********显示帖子信息
-			title.Text=ArticleUbb.StrDecode(ds.Tables["Article_List"].Rows[0][0].ToString());
+			title.Text=ds.Tables["Article_List"].Rows[0][0].ToString();
 			content.Text=ArticleUbb.UbbReplace(ds.Tables["Article_List"].Rows[0][1].ToString());
 			author.Text=ds.Tables["Article_List"].Rows[0][2].ToString();
 			date.Text=ds.Tables["Article_List"].Rows[0][5].ToString();
@@ -61,7 +61,8 @@ namespace Cymevio.ArticleData
 			//调用函数，修改得帖数
 			int i=0;
 			WebClassOne.AddArticle ArticleClick =new WebClassOne.AddArticle();
-			i=ArticleClick.AddArticleNum(Convert.ToInt32(Request.QueryString["aid"]));
+			if(!this.Page.IsPostBack)
+				i=ArticleClick.AddArticleNum(Convert.ToInt32(Request.QueryString["aid"]));
 			//*******显示回贴
 			AspNetPager1.RecordCount=Article.ArticleCountR(aid);
 			if(AspNetPager1.RecordCount==0)

@@ -99,7 +99,7 @@ namespace Cymevio.ArticleData
 				Response.Write("<script>alert('请输入搜索关键字或者作者名称！');history.back();</script>");
 					Response.End();
 			}
-			Response.Redirect("bbs_search_result.aspx?borderid="+board.SelectedValue.Trim()+"&type="+type.SelectedValue.Trim()+"&title="+title.Text.Trim()+"&author="+author.Text.Trim()+"&dateyear="+dateyear.SelectedValue.Trim()+"");
+			Response.Redirect("bbs_search_result.aspx?borderid="+board.SelectedValue.Trim()+"&type="+type.SelectedValue.Trim()+"&title="+Server.UrlEncode(title.Text.Trim())+"&author="+Server.UrlEncode(author.Text.Trim())+"&dateyear="+dateyear.SelectedValue.Trim()+"");
 		}
 	}
 }

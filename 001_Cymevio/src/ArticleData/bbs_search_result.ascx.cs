@@ -30,7 +30,7 @@ namespace Cymevio.ArticleData
 			if(Convert.IsDBNull(o) || (string)o=="")
 				return "尚未回复";
 			else
-				return "<a href='message_send.aspx?name="+o+"' target='_blank'>"+o+"</a>";
+				return "<a href='message_send.aspx?name="+HttpUtility.UrlEncode((string)o)+"' target='_blank'>"+HttpUtility.HtmlEncode((string)o)+"</a>";
 		}
 		public string GetPower(string power)
 		{
@@ -49,7 +49,7 @@ namespace Cymevio.ArticleData
 			if(Request.Cookies["jusername"]==null)
 				Response.Redirect("login.aspx");
 
-			AspNetPager1.RecordCount=Article.ArticleSearchCount(Convert.ToInt32(Request.QueryString["borderid"]),Convert.ToInt32(Request.QueryString["type"]),Server.UrlDecode(Request.QueryString["title"].ToString()),Server.UrlDecode(Request.QueryString["author"].ToString()),Request.QueryString["dateyear"].ToString());
+			AspNetPager1.RecordCount=Article.ArticleSearchCount(Convert.ToInt32(Request.QueryString["borderid"]),Convert.ToInt32(Request.QueryString["type"]),Request.QueryString["title"].ToString(),Request.QueryString["author"].ToString(),Request.QueryString["dateyear"].ToString());
 			DataBindA();
 		}
 		
@@ -58,7 +58,7 @@ namespace Cymevio.ArticleData
 			int StartNum=AspNetPager1.PageSize*(AspNetPager1.CurrentPageIndex-1);
 			int EndNum=AspNetPager1.PageSize;
 
-			dsReapter=Article.ArticleSearchRepeater("Article_List",StartNum,EndNum,Convert.ToInt32(Request.QueryString["borderid"]),Convert.ToInt32(Request.QueryString["type"]),Server.UrlDecode(Request.QueryString["title"].ToString()),Server.UrlDecode(Request.QueryString["author"].ToString()),Request.QueryString["dateyear"].ToString());
+			dsReapter=Article.ArticleSearchRepeater("Article_List",StartNum,EndNum,Convert.ToInt32(Request.QueryString["borderid"]),Convert.ToInt32(Request.QueryString["type"]),Request.QueryString["title"].ToString(),Request.QueryString["author"].ToString(),Request.QueryString["dateyear"].ToString());
 			DataGrid.DataSource=dsReapter.Tables["Article_List"];
 			DataGrid.DataBind();
             AspNetPager1.CustomInfoText = "记录总数：<b>" + AspNetPager1.RecordCount.ToString() + "</b>";

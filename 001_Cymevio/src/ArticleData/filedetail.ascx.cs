@@ -31,7 +31,7 @@ namespace Cymevio.ArticleData
 
 			string aa=".gif,.jpg,.jpeg,.bmp,.png";
 			int intaa;
-			intaa=aa.IndexOf(strfiletype.ToLower());
+			intaa=Array.IndexOf(aa.Split(','),strfiletype.ToLower());
 			if (intaa>=0)
 				return "图片集";
 			else

@@ -33,10 +33,10 @@ namespace Cymevio.ArticleData
 			{
 				DataSet dtMessage=new DataSet();
 				dtMessage=aboutmessage.MessageDet("Site_Message",Convert.ToInt32(Request.QueryString["id"]));
-				if (dtMessage.Tables["Site_Message"].Rows[0][2].ToString()!=Request.Cookies["jusername"].Value.ToString())
+				if (dtMessage.Tables["Site_Message"].Rows.Count==0 || dtMessage.Tables["Site_Message"].Rows[0][2].ToString()!=Request.Cookies["jusername"].Value.ToString())
 					Response.Redirect("error_infor.aspx?errorid=4");
-				title.Text=dtMessage.Tables["Site_Message"].Rows[0][3].ToString();
-				content.Text=ArticleUbb.UbbReplace(dtMessage.Tables["Site_Message"].Rows[0][4].ToString());
+				title.Text=HttpUtility.HtmlEncode(dtMessage.Tables["Site_Message"].Rows[0][3].ToString());
+				content.Text=ArticleUbb.UbbReplace(HttpUtility.HtmlEncode(dtMessage.Tables["Site_Message"].Rows[0][4].ToString()));
 				name.Text=dtMessage.Tables["Site_Message"].Rows[0][1].ToString();
 				sendate.Text=dtMessage.Tables["Site_Message"].Rows[0][6].ToString();
 				//标记为已读

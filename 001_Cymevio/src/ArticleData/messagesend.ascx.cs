@@ -31,7 +31,7 @@ namespace Cymevio.ArticleData
 			if(Request.Cookies["jusername"] != null)
 			{
 				if(!Page.IsPostBack)
-					take.Text=Request.QueryString["name"].ToString();
+					take.Text=Convert.ToString(Request.QueryString["name"]);
 			}
 			else
 			{

@@ -43,7 +43,7 @@ namespace Cymevio.ArticleData
 
 		private void Button2_Click(object sender, System.EventArgs e)
 		{
-			Response.Redirect("bbs_search_result.aspx?borderid=0&type=0&title="+searchfield.Text.Trim()+"&author=&dateyear=0");
+			Response.Redirect("bbs_search_result.aspx?borderid=0&type=0&title="+Server.UrlEncode(searchfield.Text.Trim())+"&author=&dateyear=0");
 		}
 	}
 }

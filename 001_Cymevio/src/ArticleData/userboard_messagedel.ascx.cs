@@ -23,7 +23,7 @@ namespace Cymevio.ArticleData
 			{
 				DataSet dsMessageDet=new DataSet();
 				dsMessageDet=aboutmessage.MessageDet("Site_Message",Convert.ToInt32(Request.QueryString["id"]));
-				if(dsMessageDet.Tables["Site_Message"].Rows[0][2].ToString()!=Request.Cookies["jusername"].Value.ToString())
+				if(dsMessageDet.Tables["Site_Message"].Rows.Count==0 || dsMessageDet.Tables["Site_Message"].Rows[0][2].ToString()!=Request.Cookies["jusername"].Value.ToString())
 				{ 
 					Response.Redirect("error_infor.aspx?errorid=4"); 
 				}

@@ -54,6 +54,8 @@ namespace Cymevio.ArticleData
 
 		private void ButtonPass_Click(object sender, System.EventArgs e)
 		{
+			if(!Page.IsValid)
+				return;
 			string passold=FormsAuthentication.HashPasswordForStoringInConfigFile(oldpass.Text.Trim(),"MD5"); 
 			string passold1=passold.Substring(8,passold.Length-16);
 			int result=userjudge.PassJudge(Request.Cookies["jusername"].Value.ToString(),passold1);

@@ -30,7 +30,7 @@ namespace Cymevio.ArticleData
 		protected string getfiletype(string strfiletype)
 		{
 			string strStype=".gif,.jpg,.jpeg,.bmp,.png";
-			int ex_Int=strStype.IndexOf(strfiletype.ToLower());
+			int ex_Int=Array.IndexOf(strStype.Split(','),strfiletype.ToLower());
 			if(ex_Int>=0)
 			{
 				return "图片集";
