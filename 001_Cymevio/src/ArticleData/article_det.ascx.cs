@@ -50,7 +50,7 @@ namespace Cymevio.ArticleData
 			id=Convert.ToInt32(Request.QueryString["id"]);
 			ds =ArticleDetail.ArticleDet("Article_List",aid);
 			//********显示帖子信息
-			title.Text=ds.Tables["Article_List"].Rows[0][0].ToString();
+			title.Text=HttpUtility.HtmlEncode(ArticleUbb.StrDecode(ds.Tables["Article_List"].Rows[0][0].ToString()));
 			content.Text=ArticleUbb.UbbReplace(ds.Tables["Article_List"].Rows[0][1].ToString());
 			author.Text=ds.Tables["Article_List"].Rows[0][2].ToString();
 			date.Text=ds.Tables["Article_List"].Rows[0][5].ToString();
