@@ -32,7 +32,7 @@ namespace Cymevio.Tests
 			Db.Exec("update Article_List set ArticleReplyName=@p0 where ArticleId=@p1", replier, Db.AddArticle(board, me, "topic", "text"));
 			var web = new Web();
 			web.Login(me, "secret1");
-			foreach (string[] link in new[] { new[] { "index.aspx", moderator }, new[] { "maintable.aspx?id=" + board, replier }, new[] { "user_board1.aspx", replier } })
+			foreach (string[] link in new[] { new[] { "index.aspx", moderator }, new[] { "maintable.aspx?id=" + board, replier }, new[] { "maintable.aspx?id=" + board, moderator }, new[] { "user_board1.aspx", replier } })
 			{
 				string href = Regex.Match(web.Get("WebSource/BBS/" + link[0]), "href=[\"'](message_send\\.aspx\\?name=[^\"']*" + link[1].Substring(2) + ")").Groups[1].Value;
 				web.Get("WebSource/BBS/" + System.Web.HttpUtility.HtmlDecode(href));

@@ -28,7 +28,7 @@ namespace Cymevio.WebSource.BBS
 				Moderator = strModerators.Split(new char[] {','});
 				foreach(string strul in Moderator)
 				{
-					strModerator.Append("<a href=\"message_send.aspx?name=" + strul +"\" target=\"_blank\">" + strul + "</a> ");
+					strModerator.Append("<a href=\"message_send.aspx?name=" + HttpUtility.UrlEncode(strul) +"\" target=\"_blank\">" + HttpUtility.HtmlEncode(strul) + "</a> ");
 				}
 			}
 			else
