@@ -29,7 +29,7 @@ stop() {
 
 start() {
 	mkdir -p "$run/mail" "$run/www"
-	cp -a --remove-destination 001_Cymevio/src/. "$run/www/"
+	cp -a --remove-destination Cymevio/src/. "$run/www/"
 	[ -f "$run/machinekey" ] || od -An -tx1 -N64 /dev/urandom | tr -d ' \n' >"$run/machinekey"
 	sed -i -e "s/127.0.0.1,14330/127.0.0.1,$SQL_PORT/" -e "s/127.0.0.1:2525/127.0.0.1:$SMTP_PORT/" \
 		-e "s/AutoGenerate,IsolateApps/$(cat "$run/machinekey")/" "$run/www/web.config"
@@ -40,7 +40,7 @@ start() {
 		--character-set-server=utf8mb4 --collation-server=utf8mb4_unicode_ci >>"$run/mariadb.log" 2>&1 &
 	wait_for MariaDB test -S "$run/db.sock"
 
-	dotnet stubs/SqlServer/bin/Debug/SqlServer.dll --port "$SQL_PORT" --schema 002_WebClassOne/Cymevio.sql \
+	dotnet stubs/SqlServer/bin/Debug/SqlServer.dll --port "$SQL_PORT" --schema WebClassOne/Cymevio.sql \
 		--mariadb "Server=$run/db.sock;Protocol=Unix;User ID=root;Database=cymevio" >"$run/sqlserver.log" 2>&1 &
 	echo $! >"$run/sqlserver.pid"
 	wait_for "The SQL Server stand-in" port_open "$SQL_PORT"
