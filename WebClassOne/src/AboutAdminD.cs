@@ -13,11 +13,6 @@ namespace WebClassOne
 			OpenDebug(HttpContext.Current.Response.Output);
 		}
 
-		private static string SqlEsc(string value)
-		{
-			return value==null?null:value.Replace("'","''");
-		}
-
 		#region 管理员检查 AdminCheckv  系统设置  修改完毕
 		public int SelectUsernameA(string username,string userpass)
 		{
@@ -53,7 +48,7 @@ namespace WebClassOne
 		//增加 验证
 		public int AddAdminExits(string AdminCountA)
 		{
-			string strsql="Select AdminCount from Admin_Infor where AdminCount='"+SqlEsc(AdminCountA)+"'";
+			string strsql="Select AdminCount from Admin_Infor where AdminCount='"+SqlText.Escape(AdminCountA)+"'";
 			return ExecScalar(strsql);
 		}
 		//增加 验证
@@ -64,7 +59,7 @@ namespace WebClassOne
 		{
 			int n=0;
 			string strsql="Insert into Admin_Infor(AdminCount,AdminWord,AdminEmail,AdminPower,AdminManage)";
-			strsql+="values('"+SqlEsc(AdminCountA)+"','"+SqlEsc(AdminWordA)+"','"+SqlEsc(AdminEmailA)+"',"+AdminPowerA+",'"+SqlEsc(AdminManageA)+"')";
+			strsql+="values('"+SqlText.Escape(AdminCountA)+"','"+SqlText.Escape(AdminWordA)+"','"+SqlText.Escape(AdminEmailA)+"',"+AdminPowerA+",'"+SqlText.Escape(AdminManageA)+"')";
 			n=ExecuteSql(strsql);
 			if(n==1)
 			{
@@ -83,8 +78,8 @@ namespace WebClassOne
 			int AdminIdA)
 		{
 			int n=0;
-			string strsql="update Admin_Infor set AdminWord='"+SqlEsc(AdminWordA)+"',";
-			strsql+="AdminEmail='"+SqlEsc(AdminEmailA)+"',AdminPower="+AdminPowerA+",AdminManage='"+SqlEsc(AdminManageA)+"'";
+			string strsql="update Admin_Infor set AdminWord='"+SqlText.Escape(AdminWordA)+"',";
+			strsql+="AdminEmail='"+SqlText.Escape(AdminEmailA)+"',AdminPower="+AdminPowerA+",AdminManage='"+SqlText.Escape(AdminManageA)+"'";
 			strsql+=" where AdminId="+AdminIdA+"";
 			n=ExecuteSql(strsql);
 			if(n==1)
@@ -132,7 +127,7 @@ namespace WebClassOne
 		public int EditPass(string AdminCountA,string AdminWordA)
 		{
 			int n=0;
-			string strsql="update Admin_Infor set AdminWord='"+SqlEsc(AdminWordA)+"',AdminWordBy='' where AdminCount='"+SqlEsc(AdminCountA)+"' ";
+			string strsql="update Admin_Infor set AdminWord='"+SqlText.Escape(AdminWordA)+"',AdminWordBy='' where AdminCount='"+SqlText.Escape(AdminCountA)+"' ";
 			n=ExecuteSql(strsql);
 			if(n==1)
 			{

@@ -13,11 +13,6 @@ namespace WebClassOne
 			OpenDebug(HttpContext.Current.Response.Output);
 		}
 
-		private static string SqlEsc(string value)
-		{
-			return value==null?null:value.Replace("'","''");
-		}
-
 #region 版块设置/BBSSet
 	#region 论坛设置
 		//论坛列表
@@ -37,7 +32,7 @@ namespace WebClassOne
 		{
 			int n=0;
 			string strsql="Insert into Main_Type(MainTitle,MainContent,MainOrder)";
-			strsql+="values('"+SqlEsc(MainTitleA)+"','"+SqlEsc(MainContentA)+"',"+MainOrderA+")";
+			strsql+="values('"+SqlText.Escape(MainTitleA)+"','"+SqlText.Escape(MainContentA)+"',"+MainOrderA+")";
 			n=ExecuteSql(strsql);
 			if(n==1)
 			{
@@ -52,7 +47,7 @@ namespace WebClassOne
 		 public int EditBBS(string MainTitleA,string MainContentA,int MainOrderA,int MainIdA)
 		{
 			int n=0;
-			string strsql="update  Main_Type set MainTitle='"+SqlEsc(MainTitleA)+"',MainContent='"+SqlEsc(MainContentA)+"',MainOrder="+MainOrderA+" where MainId="+MainIdA+" ";
+			string strsql="update  Main_Type set MainTitle='"+SqlText.Escape(MainTitleA)+"',MainContent='"+SqlText.Escape(MainContentA)+"',MainOrder="+MainOrderA+" where MainId="+MainIdA+" ";
 			n=ExecuteSql(strsql);
 			if(n==1)
 			{
@@ -134,13 +129,13 @@ namespace WebClassOne
 		//版主增加
 		 public int AddBBSManagerExits(string MainAdminNameA,int MainAdminForumIdA)
 		{
-			string strsql="Select Count(MainAdminForumId) from Main_Type_Admin where MainAdminName='"+SqlEsc(MainAdminNameA)+"' and MainAdminForumId="+MainAdminForumIdA+"";
+			string strsql="Select Count(MainAdminForumId) from Main_Type_Admin where MainAdminName='"+SqlText.Escape(MainAdminNameA)+"' and MainAdminForumId="+MainAdminForumIdA+"";
 			return ExecuteCount(strsql);
 		}
 		//版主增加
 		 public int AddBBSUserExits(string UserCountA)
 		{
-			string strsql="Select Count(UserId) from User_Infor where UserCount='"+SqlEsc(UserCountA)+"' ";
+			string strsql="Select Count(UserId) from User_Infor where UserCount='"+SqlText.Escape(UserCountA)+"' ";
 			return ExecuteCount(strsql);
 		}
 		//版主增加
@@ -155,7 +150,7 @@ namespace WebClassOne
 		{
 			int n=0;
 			string strsql="Insert into Main_Type_Admin(MainAdminForumId,MainAdminForumName,MainAdminName)";
-			strsql+="values("+MainAdminForumIdA+",'"+SqlEsc(MainAdminForumNameA)+"','"+SqlEsc(MainAdminNameA)+"')";			
+			strsql+="values("+MainAdminForumIdA+",'"+SqlText.Escape(MainAdminForumNameA)+"','"+SqlText.Escape(MainAdminNameA)+"')";			
 			n=ExecuteSql(strsql);
 			if(n==1)
 			{
@@ -170,7 +165,7 @@ namespace WebClassOne
 		 public int EditBBSManagerMain(string MainManagerA,int MainIdA)
 		{
 			int n=0;
-			string strsql="update  Main_Type set MainManager='"+SqlEsc(MainManagerA)+"' where MainId="+MainIdA+" ";
+			string strsql="update  Main_Type set MainManager='"+SqlText.Escape(MainManagerA)+"' where MainId="+MainIdA+" ";
 			n=ExecuteSql(strsql);
 			if(n==1)
 			{
@@ -185,7 +180,7 @@ namespace WebClassOne
 		 public int EditBBSManageUser(string UserCountA)
 		{
 			int n=0;
-			string strsql="update User_Infor set UserLevel=2  where UserCount='"+SqlEsc(UserCountA)+"' and UserCount<>'超级站长' ";
+			string strsql="update User_Infor set UserLevel=2  where UserCount='"+SqlText.Escape(UserCountA)+"' and UserCount<>'超级站长' ";
 			n=ExecuteSql(strsql);
 			if(n==1)
 			{
@@ -199,13 +194,13 @@ namespace WebClassOne
 		 //版主取消
 		 public int EditBBSManageUserBackC(string UserCountA)
 		{
-			string strsql="Select Count(MainAdminId) from Main_Type_Admin where MainAdminName='"+SqlEsc(UserCountA)+"' ";
+			string strsql="Select Count(MainAdminId) from Main_Type_Admin where MainAdminName='"+SqlText.Escape(UserCountA)+"' ";
 			return ExecuteCount(strsql);
 		}
 		 public int EditBBSManageUserBack(string UserCountA)
 		{
 			int n=0;
-			string strsql="update User_Infor set UserLevel=0  where UserCount='"+SqlEsc(UserCountA)+"' and UserCount<>'超级站长' ";
+			string strsql="update User_Infor set UserLevel=0  where UserCount='"+SqlText.Escape(UserCountA)+"' and UserCount<>'超级站长' ";
 			n=ExecuteSql(strsql);
 			if(n==1)
 			{
@@ -270,7 +265,7 @@ namespace WebClassOne
 		public int DelBBSUserArticle(string ArticleAuthorA)
 		{
 			int n=0;
-			string strsql="Delete from Article_List where ArticleAuthor='"+SqlEsc(ArticleAuthorA)+"' ";
+			string strsql="Delete from Article_List where ArticleAuthor='"+SqlText.Escape(ArticleAuthorA)+"' ";
 			n=ExecuteSql(strsql);
 			if(n>=1)
 			{
@@ -285,7 +280,7 @@ namespace WebClassOne
 		public int DelBBSUserMessage(string MessageTakerA)
 		{
 			int n=0;
-			string strsql="Delete from Site_Message where MessageTaker='"+SqlEsc(MessageTakerA)+"' ";
+			string strsql="Delete from Site_Message where MessageTaker='"+SqlText.Escape(MessageTakerA)+"' ";
 			n=ExecuteSql(strsql);
 			if(n>=1)
 			{
@@ -298,18 +293,18 @@ namespace WebClassOne
 		}
 		public DataSet BBSUserUpfile(string UpfileUsernameA,string tablename)
 		{
-			string strsql="Select UpfileFilename from Site_Upfile where UpfileUsername='"+SqlEsc(UpfileUsernameA)+"'";
+			string strsql="Select UpfileFilename from Site_Upfile where UpfileUsername='"+SqlText.Escape(UpfileUsernameA)+"'";
 			return ExecuteSqlDs(strsql,tablename);
 		}
 		public int BBSUserUpfileCount(string UpfileUsernameA)
 		{
-			string strsql="Select Count(UpfileID) from Site_Upfile where UpfileUsername='"+SqlEsc(UpfileUsernameA)+"'";
+			string strsql="Select Count(UpfileID) from Site_Upfile where UpfileUsername='"+SqlText.Escape(UpfileUsernameA)+"'";
 			return ExecuteCount(strsql);
 		}
 		public int DelBBSUserUpfile(string UpfileUsernameA)
 		{
 			int n=0;
-			string strsql="Delete from Site_Upfile where UpfileUsername='"+SqlEsc(UpfileUsernameA)+"' ";
+			string strsql="Delete from Site_Upfile where UpfileUsername='"+SqlText.Escape(UpfileUsernameA)+"' ";
 			n=ExecuteSql(strsql);
 			if(n>=1)
 			{
@@ -324,7 +319,7 @@ namespace WebClassOne
 		public int DelBBSLog(string LogToUserA)
 		{
 			int n=0;
-			string strsql="Delete from Site_Log where LogToUser='"+SqlEsc(LogToUserA)+"' ";
+			string strsql="Delete from Site_Log where LogToUser='"+SqlText.Escape(LogToUserA)+"' ";
 			n=ExecuteSql(strsql);
 			if(n>=1)
 			{
@@ -338,7 +333,7 @@ namespace WebClassOne
 		//用户查找
 		public DataSet UserListSearch(string UserCountA,string tablename)
 		{
-			string strsql="Select UserId from User_Infor where UserCount='"+SqlEsc(UserCountA)+"' and UserCount<>'超级站长' ";
+			string strsql="Select UserId from User_Infor where UserCount='"+SqlText.Escape(UserCountA)+"' and UserCount<>'超级站长' ";
 			return ExecuteSqlDs(strsql,tablename);
 		}
 		#endregion

@@ -13,11 +13,6 @@ namespace WebClassOne
 			OpenDebug(HttpContext.Current.Response.Output);
 		}
 
-		private static string SqlEsc(string value)
-		{
-			return value==null?null:value.Replace("'","''");
-		}
-
 		#region 频道获取
 		//版块获取
 		public DataSet MainChannel(string tablename)
@@ -33,7 +28,7 @@ namespace WebClassOne
 		//版块验证
 		public int AddChannelExits(string ChannelTitleA)
 		{
-			string strsql="Select ChannelTitle from Admin_Channel where ChannelTitle='"+SqlEsc(ChannelTitleA)+"'";
+			string strsql="Select ChannelTitle from Admin_Channel where ChannelTitle='"+SqlText.Escape(ChannelTitleA)+"'";
 			return ExecScalar(strsql);
 		}
 		//版块获取
@@ -47,7 +42,7 @@ namespace WebClassOne
 		{
 			int n=0;
 			string strsql="Insert into Admin_Channel(ChannelTitle,ChannelOrder,ChannelCode)";
-			strsql+="values('"+SqlEsc(ChannelTitleA)+"',"+ChannelOrderA+",'"+SqlEsc(ChannelCodeA)+"')";
+			strsql+="values('"+SqlText.Escape(ChannelTitleA)+"',"+ChannelOrderA+",'"+SqlText.Escape(ChannelCodeA)+"')";
 			n=ExecuteSql(strsql);
 			if(n==1)
 			{
@@ -64,7 +59,7 @@ namespace WebClassOne
 		{
 			int n=0;
 			string strsql="Insert into Admin_Channel(ChannelTitle,ChannelOrder,ChannelCode,ChannelLink,ChannelParent)";
-			strsql+="values('"+SqlEsc(ChannelTitleA)+"',"+ChannelOrderA+",'"+SqlEsc(ChannelCodeA)+"','"+SqlEsc(ChannelLinkA)+"',"+ChannelParentA+")";
+			strsql+="values('"+SqlText.Escape(ChannelTitleA)+"',"+ChannelOrderA+",'"+SqlText.Escape(ChannelCodeA)+"','"+SqlText.Escape(ChannelLinkA)+"',"+ChannelParentA+")";
 			n=ExecuteSql(strsql);
 			if(n==1)
 			{
@@ -80,8 +75,8 @@ namespace WebClassOne
 		public int EditChannel(string ChannelTitleA,int ChannelOrderA,int ChannelIdA,string ChannelCodeA)
 		{
 			int n=0;
-			string strsql="update Admin_Channel set ChannelTitle='"+SqlEsc(ChannelTitleA)+"',ChannelOrder="+ChannelOrderA;
-			strsql+=",ChannelCode='"+SqlEsc(ChannelCodeA)+"' where ChannelId="+ChannelIdA+" ";
+			string strsql="update Admin_Channel set ChannelTitle='"+SqlText.Escape(ChannelTitleA)+"',ChannelOrder="+ChannelOrderA;
+			strsql+=",ChannelCode='"+SqlText.Escape(ChannelCodeA)+"' where ChannelId="+ChannelIdA+" ";
 			n=ExecuteSql(strsql);
 			if(n==1)
 			{
@@ -97,8 +92,8 @@ namespace WebClassOne
 			string ChannelLinkA,int ChannelIdA)
 		{
 			int n=0;
-			string strsql="update Admin_Channel set ChannelTitle='"+SqlEsc(ChannelTitleA)+"',ChannelOrder="+ChannelOrderA;
-			strsql+=",ChannelCode='"+SqlEsc(ChannelCodeA)+"',ChannelLink='"+SqlEsc(ChannelLinkA)+"' where ChannelId="+ChannelIdA+" ";
+			string strsql="update Admin_Channel set ChannelTitle='"+SqlText.Escape(ChannelTitleA)+"',ChannelOrder="+ChannelOrderA;
+			strsql+=",ChannelCode='"+SqlText.Escape(ChannelCodeA)+"',ChannelLink='"+SqlText.Escape(ChannelLinkA)+"' where ChannelId="+ChannelIdA+" ";
 			n=ExecuteSql(strsql);
 			if(n==1)
 			{

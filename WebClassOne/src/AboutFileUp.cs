@@ -13,11 +13,6 @@ namespace WebClassOne
 			OpenDebug(HttpContext.Current.Response.Output);
 		}
 
-		private static string SqlEsc(string value)
-		{
-			return value==null?null:value.Replace("'","''");
-		}
-
 		private static string SqlName(string value)
 		{
 			return "["+value.Replace("]","]]")+"]";
@@ -72,7 +67,7 @@ namespace WebClassOne
 		public int NewsListFile(int NewsIdA,string tablename,string tablefield,string AboutFileA)
 		{
 			int n=0;
-			string strsql="update "+SqlName(tablename)+"  set AboutFile='"+SqlEsc(AboutFileA)+"'"; 
+			string strsql="update "+SqlName(tablename)+"  set AboutFile='"+SqlText.Escape(AboutFileA)+"'"; 
 			strsql+=" where "+SqlName(tablefield)+"="+NewsIdA+"";
 			n=ExecuteSql(strsql);
 			if(n==1)

@@ -13,11 +13,6 @@ namespace WebClassOne
 			OpenDebug(HttpContext.Current.Response.Output);
 		}
 
-		private static string SqlEsc(string value)
-		{
-			return value==null?null:value.Replace("'","''");
-		}
-
 		//repeater开始
 		public DataSet ChannelRepeater(string tablename1,string tablename2)
 		{
@@ -42,7 +37,7 @@ namespace WebClassOne
 		#region 管理员获取
 		public DataSet AdminDet(string AdminCountA,string tablename)
 		{
-			string strsql="Select  AdminId,AdminCount,AdminWord,AdminEmail,AdminPower,AdminManage,AdminLastLogin,AdminLastLoginIp from Admin_Infor where AdminCount='"+SqlEsc(AdminCountA)+"' ";
+			string strsql="Select  AdminId,AdminCount,AdminWord,AdminEmail,AdminPower,AdminManage,AdminLastLogin,AdminLastLoginIp from Admin_Infor where AdminCount='"+SqlText.Escape(AdminCountA)+"' ";
 			return ExecuteSqlDs(strsql,tablename);
 		}
 		//管理员
@@ -61,7 +56,7 @@ namespace WebClassOne
 		public int EditAdminLast(string AdminCountA,string AdminLastLoginA,string AdminLastLoginIpA)
 		{
 			int n=0;
-			string strsql="update Admin_Infor set AdminLastLogin='"+SqlEsc(AdminLastLoginA)+"',AdminLastLoginIp='"+SqlEsc(AdminLastLoginIpA)+"' where AdminCount='"+SqlEsc(AdminCountA)+"' ";
+			string strsql="update Admin_Infor set AdminLastLogin='"+SqlText.Escape(AdminLastLoginA)+"',AdminLastLoginIp='"+SqlText.Escape(AdminLastLoginIpA)+"' where AdminCount='"+SqlText.Escape(AdminCountA)+"' ";
 			n=ExecuteSql(strsql);
 			if(n==1)
 			{
@@ -81,7 +76,7 @@ namespace WebClassOne
 		public int EditAdminLastGet(string AdminCountA,string userpassbyA)
 		{
 			int n=0;
-			string strsql="update Admin_Infor set AdminWordBy='"+SqlEsc(userpassbyA)+"' where AdminCount='"+SqlEsc(AdminCountA)+"' ";
+			string strsql="update Admin_Infor set AdminWordBy='"+SqlText.Escape(userpassbyA)+"' where AdminCount='"+SqlText.Escape(AdminCountA)+"' ";
 			n=ExecuteSql(strsql);
 			if(n==1)
 			{

@@ -12,12 +12,6 @@ namespace WebClassOne
 		
 			base.OpenDebug(HttpContext.Current.Response.Output);
 		}
-		private static string SqlText(string value)
-		{
-			if(value==null)
-				return null;
-			return value.Replace("'","''");
-		}
 		public DataSet MainType(string tablename)
 		{
 			string myStr="Select  *,(Select Count(ArticleId)  from Article_List where Main_Type.MainId= Article_List.ArticleType and ArticleParent=0) as ArticleCountTitle,(Select Count(ArticleId)  from Article_List where Main_Type.MainId= Article_List.ArticleType and ArticleParent<>0) as ArticleCountReply  from  Main_Type order by MainOrder Asc";
@@ -60,14 +54,14 @@ namespace WebClassOne
 		}
 		public int AdminCountR(int MainAdminForumIdA,string MainAdminNameA)
 		{
-			string myStr="select Count(MainAdminId) from Main_Type_Admin where MainAdminForumId="+MainAdminForumIdA+" and MainAdminName='"+SqlText(MainAdminNameA)+"'";
+			string myStr="select Count(MainAdminId) from Main_Type_Admin where MainAdminForumId="+MainAdminForumIdA+" and MainAdminName='"+SqlText.Escape(MainAdminNameA)+"'";
 		    return base.ExecuteCount(myStr);
 		}
 		public int AddNewsList(string NewsTitleA,string NewsContentA,string NewsPubtimeA,int NewsSmallTypeA,int NewsBigTypeA,string NewsAuthorA)
 		{
 			int result = 0; 
 			string myStr="Insert into News_List(NewsTitle,NewsContent,NewsPubtime,NewsSmallType,NewsBigType,NewsAuthor)";
-			myStr=myStr+"values('"+SqlText(NewsTitleA)+"','"+SqlText(NewsContentA)+"','"+SqlText(NewsPubtimeA)+"',"+NewsSmallTypeA+","+NewsBigTypeA+",'"+SqlText(NewsAuthorA)+"')";
+			myStr=myStr+"values('"+SqlText.Escape(NewsTitleA)+"','"+SqlText.Escape(NewsContentA)+"','"+SqlText.Escape(NewsPubtimeA)+"',"+NewsSmallTypeA+","+NewsBigTypeA+",'"+SqlText.Escape(NewsAuthorA)+"')";
 			result = base.ExecuteSql(myStr);
 			if(result == 1)
 				return 1;
@@ -78,7 +72,7 @@ namespace WebClassOne
 		{
 			int result = 0; 
 			string myStr="Insert into Site_Log(LogAnnounceid,LogBoardid,LogToUser,LogAdminName,LogContent,LogIp)";
-			myStr=myStr+"values("+LogAnnounceidA+","+LogBoardidA+",'"+SqlText(LogToUserA)+"','"+SqlText(LogAdminNameA)+"','"+SqlText(LogContentA)+"','"+SqlText(LogIpA)+"')";
+			myStr=myStr+"values("+LogAnnounceidA+","+LogBoardidA+",'"+SqlText.Escape(LogToUserA)+"','"+SqlText.Escape(LogAdminNameA)+"','"+SqlText.Escape(LogContentA)+"','"+SqlText.Escape(LogIpA)+"')";
 			result = base.ExecuteSql(myStr);
 			if(result == 1)
 				return 1;
@@ -120,7 +114,7 @@ namespace WebClassOne
 		public int EditBBSUser(int UserLockA,string UserCountA)
 		{
 			int result = 0; 
-			string myStr="update User_Infor set UserLock="+UserLockA+"  where UserCount='"+SqlText(UserCountA)+"' and UserCount<>'forumadmin' ";
+			string myStr="update User_Infor set UserLock="+UserLockA+"  where UserCount='"+SqlText.Escape(UserCountA)+"' and UserCount<>'forumadmin' ";
 			result = base.ExecuteSql(myStr);
 			if(result == 1)
 				return 1;
@@ -129,19 +123,19 @@ namespace WebClassOne
 		}
 		public DataSet UserDet(string tablename,string UserCountA)
 		{
-			string myStr="select UserLock from User_Infor where UserCount='"+SqlText(UserCountA)+"'";
+			string myStr="select UserLock from User_Infor where UserCount='"+SqlText.Escape(UserCountA)+"'";
 		    return base.ExecuteSqlDs(myStr,tablename);
 		}
 		public int MessageUserCount(string UserCountA)
 		{
-			string myStr="select Count(UserId) from User_Infor where UserCount='"+SqlText(UserCountA)+"'";
+			string myStr="select Count(UserId) from User_Infor where UserCount='"+SqlText.Escape(UserCountA)+"'";
 		    return base.ExecuteCount(myStr);
 		}
 		public int AddMessage(string MessageSenderA,string MessageTakerA,string MessageTitleA,string MessageContentA)
 		{
 			int result = 0; 
 			string myStr="Insert into Site_Message(MessageSender,MessageTaker,MessageTitle,MessageContent)";
-			myStr=myStr+"values('"+SqlText(MessageSenderA)+"','"+SqlText(MessageTakerA)+"','"+SqlText(MessageTitleA)+"','"+SqlText(MessageContentA)+"')";
+			myStr=myStr+"values('"+SqlText.Escape(MessageSenderA)+"','"+SqlText.Escape(MessageTakerA)+"','"+SqlText.Escape(MessageTitleA)+"','"+SqlText.Escape(MessageContentA)+"')";
 			result = base.ExecuteSql(myStr);
 			if(result == 1)
 				return 1;
@@ -151,9 +145,9 @@ namespace WebClassOne
 		public DataSet ArticleSearchRepeater(string tablename,int repeatestr1,int repeatestr2,int boardA,int typeA,string titleA,string authorA,string yeardateA)
 		{
 			string myStr;
-			titleA=SqlText(titleA);
-			authorA=SqlText(authorA);
-			yeardateA=SqlText(yeardateA);
+			titleA=SqlText.Escape(titleA);
+			authorA=SqlText.Escape(authorA);
+			yeardateA=SqlText.Escape(yeardateA);
 			if(titleA=="" || authorA=="")
 				if(titleA!="" && authorA=="")
 					if(boardA==0)
@@ -217,9 +211,9 @@ namespace WebClassOne
 		public int ArticleSearchCount(int boardA,int typeA,string titleA,string authorA,string yeardateA)
 		{
 			string myStr;
-			titleA=SqlText(titleA);
-			authorA=SqlText(authorA);
-			yeardateA=SqlText(yeardateA);
+			titleA=SqlText.Escape(titleA);
+			authorA=SqlText.Escape(authorA);
+			yeardateA=SqlText.Escape(yeardateA);
 			if(titleA=="" || authorA=="")
 				if(titleA!="" && authorA=="")
 					if(boardA==0)
@@ -282,17 +276,17 @@ namespace WebClassOne
 		}
 		public int UserPostAdd(string username)
 		{
-			string myStr="Update User_Infor set UserPost=UserPost+5 where UserCount='"+SqlText(username)+"'";
+			string myStr="Update User_Infor set UserPost=UserPost+5 where UserCount='"+SqlText.Escape(username)+"'";
     		return base.ExecScalar(myStr);
 		}
 		public int UserPostDel(string username)
 		{
-			string myStr="Update User_Infor set UserPost=UserPost-6 where UserCount='"+SqlText(username)+"'";
+			string myStr="Update User_Infor set UserPost=UserPost-6 where UserCount='"+SqlText.Escape(username)+"'";
     		return base.ExecScalar(myStr);
 		}
 		public int UserPostDelR(string username)
 		{
-			string myStr="Update User_Infor set UserPost=UserPost-3 where UserCount='"+SqlText(username)+"'";
+			string myStr="Update User_Infor set UserPost=UserPost-3 where UserCount='"+SqlText.Escape(username)+"'";
     		return base.ExecScalar(myStr);
 		}
 	}
