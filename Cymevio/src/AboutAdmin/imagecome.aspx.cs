@@ -32,11 +32,10 @@ namespace Cymevio.AboutAdmin
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			string pwdchars="0123456789";
-			string myString = MakePassword(pwdchars,4);
+			string CheckString = MakePassword(pwdchars,4);
 
-			Session["CheckNum"]=myString.ToString();
+			Session["CheckNum"]=CheckString;
 			//生成图片
-			string CheckString = myString.ToString();
 			//生成文字字符串的字体式样                    
 			string fF = "宋体";
  

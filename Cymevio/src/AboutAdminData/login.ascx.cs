@@ -72,9 +72,8 @@ namespace Cymevio.AboutAdminData
 						//获取代理IP
             			else{AdminLastLoginIpD=Request.ServerVariables["REMOTE_ADDR"].ToString(); }
 						// 获取客户端IP
-					int okz=aboutlogin.EditAdminLast(username.Text.Trim(),DateTime.Now.ToString(),AdminLastLoginIpD);
-					DataSet mydata = new DataSet();
-					mydata=aboutlogin.AdminDet(username.Text.Trim(),"Admin_Infor");
+					aboutlogin.EditAdminLast(username.Text.Trim(),DateTime.Now.ToString(),AdminLastLoginIpD);
+					DataSet mydata=aboutlogin.AdminDet(username.Text.Trim(),"Admin_Infor");
 					Session["adminj"]=mydata.Tables["Admin_Infor"].Rows[0][1].ToString();
 					Session["adminpower"]=mydata.Tables["Admin_Infor"].Rows[0][4].ToString();
 					Session["adminchannel"]=mydata.Tables["Admin_Infor"].Rows[0][5].ToString(); 

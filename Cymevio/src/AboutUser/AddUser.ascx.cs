@@ -102,7 +102,7 @@ namespace Cymevio.AboutUser
 				//发送邮件
 				try
 				{
-					AboutJmail jm = new AboutJmail("狂人论坛注册信息",Mail,this.useremail.Text.Trim());
+					new AboutJmail("狂人论坛注册信息",Mail,this.useremail.Text.Trim());
 				}
 				catch
 				{

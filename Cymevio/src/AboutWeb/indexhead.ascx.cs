@@ -91,8 +91,7 @@ namespace Cymevio.AboutWeb
 				int lexpire=System.Convert.ToInt32(this.CookieDate.SelectedValue.ToString());
 				if(lexpire!=0)
 				{
-					DataSet ds=new DataSet();
-					ds=login.UsernameDet(this.username.Text.Trim(),"User_Infor");
+					DataSet ds=login.UsernameDet(this.username.Text.Trim(),"User_Infor");
 					Response.Cookies["jusername"].Value = ds.Tables["User_Infor"].Rows[0][1].ToString();
 					Response.Cookies["jusername"].Expires = System.DateTime.Now.AddDays(lexpire);
 					Response.Cookies["juserpower"].Value=ds.Tables["User_Infor"].Rows[0][2].ToString();
@@ -100,8 +99,7 @@ namespace Cymevio.AboutWeb
 				}// end if
 				else
 				{
-					DataSet dsb=new DataSet();
-					dsb=login.UsernameDet(this.username.Text.Trim(),"User_Infor");
+					DataSet dsb=login.UsernameDet(this.username.Text.Trim(),"User_Infor");
 					Response.Cookies["jusername"].Value=dsb.Tables["User_Infor"].Rows[0][1].ToString();
 					Response.Cookies["juserpower"].Value=dsb.Tables["User_Infor"].Rows[0][2].ToString();
 				}

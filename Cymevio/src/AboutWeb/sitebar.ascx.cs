@@ -21,10 +21,9 @@ namespace Cymevio.AboutWeb
 		{
 			if(Request.QueryString["id"] != null && Request.QueryString["id"].ToString() != "")
 			{
-				DataSet ds =new DataSet();
 				MainTable myds =new MainTable();
 				id=System.Convert.ToInt32(Request.QueryString["id"]);
-				ds=myds.MainBoardDet("Main_Type",id);
+				DataSet ds=myds.MainBoardDet("Main_Type",id);
 				MainBoardDetLink =ds.Tables["Main_Type"].Rows[0][0].ToString();
 				MainBoardText=ds.Tables["Main_Type"].Rows[0][1].ToString();
 			}

@@ -23,17 +23,15 @@ namespace Cymevio.AboutWeb
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			DataSet ds =new DataSet();
 			MainTable myds =new MainTable();
 			id=System.Convert.ToInt32(Request.QueryString["id"]);
-			ds=myds.MainBoardDet("Main_Type",id);
+			DataSet ds=myds.MainBoardDet("Main_Type",id);
 			MainBoardDetLink =ds.Tables["Main_Type"].Rows[0][0].ToString();
 			MainBoardText.Text=ds.Tables["Main_Type"].Rows[0][1].ToString();
 
             MainTable myds1 = new MainTable();
-            DataSet ds1 = new DataSet();
 			aid=System.Convert.ToInt32(Request.QueryString["aid"]);
-			ds1=myds1.ArticleDet("Article_List",aid);
+			DataSet ds1=myds1.ArticleDet("Article_List",aid);
 			MainBoardTitle.Text=ds1.Tables["Article_List"].Rows[0][0].ToString();
 			MainBoardTitleLink=ds1.Tables["Article_List"].Rows[0][7].ToString();
 

@@ -19,10 +19,9 @@ namespace Cymevio.AboutWeb
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			DataSet ds =new DataSet();
 			MainTable myds =new MainTable();
 			id=System.Convert.ToInt32(Request.QueryString["id"]);
-			ds=myds.MainBoardDet("Main_Type",id);
+			DataSet ds=myds.MainBoardDet("Main_Type",id);
 			MainBoardDetLink =ds.Tables["Main_Type"].Rows[0][0].ToString();
 			MainBoardText.Text=ds.Tables["Main_Type"].Rows[0][1].ToString();
 		}

@@ -77,11 +77,10 @@ namespace Cymevio.ArticleData
 				title.Attributes["onkeydown"] = "if (event.keyCode==13){document.all.Add_Article1_Button1.click();return false;}";
 				Content.Attributes["onkeydown"] = "if (event.ctrlKey &&event.keyCode==13){document.all.Add_Article1_Button1.click();return false;}";
 
-				DataSet ds = new DataSet();
 				int aid=Convert.ToInt32(Request.QueryString["aid"]);
 
 				//查找编辑是否是用户本人，二轮是否是版主本人
-				ds=addarticle.ArticleDet("Article_List",aid);
+				DataSet ds=addarticle.ArticleDet("Article_List",aid);
 				username.Text=ds.Tables["Article_List"].Rows[0][2].ToString();
 				title.Text=ArticleUbb.StrDecode(ds.Tables["Article_List"].Rows[0][0].ToString());
 				Content.Text=ArticleUbb.StrDecode(ds.Tables["Article_List"].Rows[0][1].ToString());
@@ -227,7 +226,7 @@ namespace Cymevio.ArticleData
 				//获取文件后缀
 				string fileExtension = System.IO.Path.GetExtension(strFileName).ToString();
 				//获取上传文件的总量大小
-				int fileSize= Convert.ToInt32(myFile.PostedFile.ContentLength.ToString()); 
+				int fileSize= myFile.PostedFile.ContentLength; 
 
 				DataSet ds5=addarticle.AddFileBCount(Request.Cookies["jusername"].Value.ToString(),"Site_Upfile");					
 				if (ds5.Tables["Site_Upfile"].Rows[0][0].ToString()!="") 
@@ -256,8 +255,8 @@ namespace Cymevio.ArticleData
 					vCodeR=r1.NextDouble()*10000000000000;
 					strFileNameA=strFileNameA+((long)vCodeR).ToString()+fileExtension;
 					//提取系统时间
-					string Folder_Year=Convert.ToDateTime(System.DateTime.Now).ToString("yyyy");
-					string Folder_Month=Convert.ToDateTime(System.DateTime.Now).ToString("MM");
+					string Folder_Year=System.DateTime.Now.ToString("yyyy");
+					string Folder_Month=System.DateTime.Now.ToString("MM");
 
 					string dirPath=Server.MapPath("UploadFile/"+Folder_Year+"-"+Folder_Month+"/"); 
 					//存储目录不存在时，建立目录
@@ -289,7 +288,7 @@ namespace Cymevio.ArticleData
 
 
 					//记录上传信息
-					int vRecord=addarticle.AddFile(Convert.ToInt32(Request.QueryString["id"]),Request.Cookies["jusername"].Value.ToString(),Folder_Year+"-"+Folder_Month+"/"+"9"+strFileNameA,fileExtension,fileSize);
+					addarticle.AddFile(Convert.ToInt32(Request.QueryString["id"]),Request.Cookies["jusername"].Value.ToString(),Folder_Year+"-"+Folder_Month+"/"+"9"+strFileNameA,fileExtension,fileSize);
 					
 					PanelUpload.Visible=false;
 					PanelCheckResult.Visible=true;

@@ -147,14 +147,13 @@ namespace Cymevio.ArticleData
 				Response.Write("<script>alert('请正确填写回复的内容!');history.back();</script>");
 				Response.End();
 			}
-				int c=0,d=0;
-				c=addarticle.AddArticleR(ArticleUbb.StrEncode(title.Text.Trim()),ArticleUbb.StrEncode(Content.Text.Trim()),Request.Cookies["jusername"].Value.ToString(),System.Convert.ToInt32(Request.QueryString["id"]),System.Convert.ToInt32(Request.QueryString["aid"]));
+				int c=addarticle.AddArticleR(ArticleUbb.StrEncode(title.Text.Trim()),ArticleUbb.StrEncode(Content.Text.Trim()),Request.Cookies["jusername"].Value.ToString(),System.Convert.ToInt32(Request.QueryString["id"]),System.Convert.ToInt32(Request.QueryString["aid"]));
 				if(c==1)
 				{
 					TABLE1.Visible=false;
 					TABLE2.Visible=true;
-					d=addarticle.UserPostAddR(Request.Cookies["jusername"].Value.ToString());
-					c=addarticle.AddArticleE(Request.Cookies["jusername"].Value.ToString(),DateTime.Now.ToString(),System.Convert.ToInt32(Request.QueryString["aid"]));
+					addarticle.UserPostAddR(Request.Cookies["jusername"].Value.ToString());
+					addarticle.AddArticleE(Request.Cookies["jusername"].Value.ToString(),DateTime.Now.ToString(),System.Convert.ToInt32(Request.QueryString["aid"]));
 					HyperLink2.NavigateUrl="../websource/bbs/maintable.aspx?id="+Request.QueryString["id"];
 					HyperLink1.NavigateUrl="../websource/bbs/article_det.aspx?id="+Request.QueryString["id"]+"&aid="+Request.QueryString["aid"];
 					Response.Write("<meta http-equiv='refresh' content='3;URL=article_det.aspx?id="+Request.QueryString["id"]+"&aid="+Request.QueryString["aid"]+"'>"); 
@@ -173,7 +172,7 @@ namespace Cymevio.ArticleData
 				
 				string filename=myFile.PostedFile.FileName;  
 				string fileext =System.IO.Path.GetExtension(filename).ToString();       
-				int filelen=System.Convert.ToInt32(myFile.PostedFile.ContentLength.ToString());
+				int filelen=myFile.PostedFile.ContentLength;
 
 				DataSet dsCount;
 				dsCount=addarticle.AddFileBCount(Request.Cookies["jusername"].Value.ToString(),"Site_Upfile");
@@ -204,8 +203,8 @@ namespace Cymevio.ArticleData
 					double fileit = rnd.NextDouble()*10000000000000;
 					filesavename = filesavename + ((long)fileit).ToString() + fileext;
 				
-					string uploadyear=System.Convert.ToDateTime(DateTime.Now).ToString("yyyy");
-					string uploadmonth =System.Convert.ToDateTime(DateTime.Now).ToString("MM");
+					string uploadyear=DateTime.Now.ToString("yyyy");
+					string uploadmonth =DateTime.Now.ToString("MM");
 					string myfilesaverpath = Server.MapPath("UploadFile/"+uploadyear+"-"+uploadmonth+"/");        
 					//判断文件夹是否创建,否则创建该文件夹
 					if(!System.IO.Directory.Exists(myfilesaverpath))
@@ -241,8 +240,7 @@ namespace Cymevio.ArticleData
 
 
 					
-					int c;
-					c=addarticle.AddFile(System.Convert.ToInt32(Request.QueryString["id"]),Request.Cookies["jusername"].Value.ToString(),uploadyear+"-"+uploadmonth+"/9"+filesavename,fileext,filelen);
+					addarticle.AddFile(System.Convert.ToInt32(Request.QueryString["id"]),Request.Cookies["jusername"].Value.ToString(),uploadyear+"-"+uploadmonth+"/9"+filesavename,fileext,filelen);
 				
 					PanelUpload.Visible=false;
 					PanelCheckResult.Visible=true;

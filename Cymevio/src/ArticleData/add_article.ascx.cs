@@ -132,16 +132,13 @@ namespace Cymevio.ArticleData
 				Response.Write("<script>alert('请正确填写文章的标题和内容!');history.back();</script>");
 				Response.End();
 			}
-			int articleid=0;
-			int useradd=0;
-            articleid = addarticle.AddArticleT(ArticleUbb.StrEncode(title.Text.Trim()), ArticleUbb.StrEncode(Content.Text.Trim()), Request.Cookies["jusername"].Value.ToString(), Convert.ToInt32(Request.QueryString["id"]));
+            int articleid = addarticle.AddArticleT(ArticleUbb.StrEncode(title.Text.Trim()), ArticleUbb.StrEncode(Content.Text.Trim()), Request.Cookies["jusername"].Value.ToString(), Convert.ToInt32(Request.QueryString["id"]));
 			if(articleid==1)
 			{
 				TABLE1.Visible =false;
 				TABLE2.Visible =true;
-				useradd =addarticle.UserPostAdd(Request.Cookies["jusername"].Value.ToString());
-				DataSet ads=new DataSet();
-				ads=addarticle.ArticleDetRedirect("Article_List");
+				addarticle.UserPostAdd(Request.Cookies["jusername"].Value.ToString());
+				DataSet ads=addarticle.ArticleDetRedirect("Article_List");
 				string aid =ads.Tables["Article_List"].Rows[0][0].ToString();
 				HyperLink2.NavigateUrl ="../websource/bbs/maintable.aspx?id="+Request.QueryString["id"];
 				Hyperlink4.NavigateUrl = "../websource/bbs/article_det.aspx?id="+Request.QueryString["id"]+"&aid="+aid;
@@ -160,7 +157,7 @@ namespace Cymevio.ArticleData
 				int fileSize;
 				filename = myFile.PostedFile.FileName;
 				fileExtension = Path.GetExtension( filename ).ToString();
-				fileSize = (Convert.ToInt32( myFile.PostedFile.ContentLength.ToString() ));
+				fileSize = myFile.PostedFile.ContentLength;
 				//检查用户限额
                 DataSet dsb = addarticle.AddFileBCount(Request.Cookies["jusername"].Value.ToString(), "Site_Upfile");
                 if (dsb.Tables["Site_Upfile"].Rows[0][0].ToString() != "")
@@ -186,8 +183,8 @@ namespace Cymevio.ArticleData
 					newfn=newfn+((long)e1).ToString()+fileExtension;
                     //新增年月文件夹
 
-					string   year=Convert.ToDateTime(System.DateTime.Now).ToString("yyyy");
-					string mouth =Convert.ToDateTime(System.DateTime.Now).ToString("MM");
+					string   year=System.DateTime.Now.ToString("yyyy");
+					string mouth =System.DateTime.Now.ToString("MM");
 
 					//存储到站点文件夹
 
@@ -228,7 +225,7 @@ namespace Cymevio.ArticleData
 					if (System.IO.File.Exists(savePath))   System.IO.File.Delete(savePath);
 					//读到数据库
 
-                    int add = addarticle.AddFile(Convert.ToInt32(Request.QueryString["id"]), Request.Cookies["jusername"].Value.ToString(), year + "-" + mouth + "/9" + newfn, fileExtension, fileSize);
+                    addarticle.AddFile(Convert.ToInt32(Request.QueryString["id"]), Request.Cookies["jusername"].Value.ToString(), year + "-" + mouth + "/9" + newfn, fileExtension, fileSize);
 
 					PanelUpload.Visible =false;
 					PanelCheckResult.Visible=true;

@@ -91,8 +91,7 @@ namespace Cymevio.ArticleData {
 		//根据dataset绑定dropdownlist的函数
 		public void DataBindChannel()
 		{
-			DataSet ds=new DataSet();
-			ds=MainTableDetail.NewsClassListS("News_Class",46);
+			DataSet ds=MainTableDetail.NewsClassListS("News_Class",46);
 			smalltype.DataTextField=ds.Tables["News_Class"].Columns["NewsClassTitle"].ToString();
 			smalltype.DataValueField=ds.Tables["News_Class"].Columns["NewsClassId"].ToString();
 			smalltype.DataSource=ds.Tables["News_Class"].DefaultView;
@@ -125,12 +124,12 @@ namespace Cymevio.ArticleData {
 			{
 				TABLE2.Visible=false;
 				TABLE3.Visible=true;
-				int VIf1=MainTableDetail.EditState(Convert.ToInt32(announceid.Text.Trim()));
-				int vIIf2=MainTableDetail.AddNewsList(ArticleUbb.StrEncode(title.Text.Trim()),ArticleUbb.StrEncode(content.Text.Trim()),pubtime.Text.Trim(),Convert.ToInt32(smalltype.SelectedValue.Trim()),46,author.Text.Trim());
+				MainTableDetail.EditState(Convert.ToInt32(announceid.Text.Trim()));
+				MainTableDetail.AddNewsList(ArticleUbb.StrEncode(title.Text.Trim()),ArticleUbb.StrEncode(content.Text.Trim()),pubtime.Text.Trim(),Convert.ToInt32(smalltype.SelectedValue.Trim()),46,author.Text.Trim());
 				//IP记录
-				int VIf3=MainTableDetail.AddSiteLog(Convert.ToInt32(announceid.Text.Trim()),Convert.ToInt32(borderid.Text.Trim()),author.Text.Trim(),Request.Cookies["jusername"].Value.ToString(),"[文章存档管理]"+reason.Text.Trim(),Request.UserHostAddress.Trim());
+				MainTableDetail.AddSiteLog(Convert.ToInt32(announceid.Text.Trim()),Convert.ToInt32(borderid.Text.Trim()),author.Text.Trim(),Request.Cookies["jusername"].Value.ToString(),"[文章存档管理]"+reason.Text.Trim(),Request.UserHostAddress.Trim());
 				//帖子计数
-				int VIf4=MainTableDetail.UserPostAdd(author.Text.Trim());
+				MainTableDetail.UserPostAdd(author.Text.Trim());
 				
 				HyperLink1.NavigateUrl="../websource/bbs/maintable.aspx?id="+borderid.Text;
 				HyperLink2.NavigateUrl="../websource/bbs/article_det.aspx?id="+borderid.Text+"&aid="+returnid.Text+"&pageindex=1";						

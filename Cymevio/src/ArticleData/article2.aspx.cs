@@ -101,8 +101,8 @@ namespace Cymevio.ArticleData {
 				TABLE2.Visible=false;
 				TABLE3.Visible=true;
 
-				int VIf1=MainTableDetail.EditTop(Convert.ToInt32(iftop.SelectedValue.Trim()),Convert.ToInt32(announceid.Text.Trim()));
-				int VIf2=MainTableDetail.AddSiteLog(Convert.ToInt32(announceid.Text.Trim()),Convert.ToInt32(borderid.Text.Trim()),author.Text.Trim(),Request.Cookies["jusername"].Value.ToString(),"[文章置顶管理]"+reason.Text.Trim(),Request.UserHostAddress.Trim());
+				MainTableDetail.EditTop(Convert.ToInt32(iftop.SelectedValue.Trim()),Convert.ToInt32(announceid.Text.Trim()));
+				MainTableDetail.AddSiteLog(Convert.ToInt32(announceid.Text.Trim()),Convert.ToInt32(borderid.Text.Trim()),author.Text.Trim(),Request.Cookies["jusername"].Value.ToString(),"[文章置顶管理]"+reason.Text.Trim(),Request.UserHostAddress.Trim());
 									
 				HyperLink1.NavigateUrl="../websource/bbs/maintable.aspx?id="+borderid.Text;
 				HyperLink2.NavigateUrl="../websource/bbs/article_det.aspx?id="+borderid.Text+"&aid="+returnid.Text+"&pageindex=1";						

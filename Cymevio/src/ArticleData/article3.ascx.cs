@@ -109,16 +109,14 @@ namespace Cymevio.ArticleData
 				TABLE2.Visible=false;
 				TABLE3.Visible=true;
 				//执行修改
-				int Articlenum=MainTableDetail.DelArticle(Convert.ToInt32(announceid.Text.Trim()));
+				MainTableDetail.DelArticle(Convert.ToInt32(announceid.Text.Trim()));
 				//将操作写到日志上
-				int SiteLognum=MainTableDetail.AddSiteLog(Convert.ToInt32(announceid.Text.Trim()),Convert.ToInt32(borderid.Text.Trim()),author.Text.Trim(),Request.Cookies["jusername"].Value.ToString(),"[文章删除]"+reason.Text.Trim(),Request.UserHostAddress.Trim());
+				MainTableDetail.AddSiteLog(Convert.ToInt32(announceid.Text.Trim()),Convert.ToInt32(borderid.Text.Trim()),author.Text.Trim(),Request.Cookies["jusername"].Value.ToString(),"[文章删除]"+reason.Text.Trim(),Request.UserHostAddress.Trim());
 				//将作者的发贴数减掉
-				int Usernum;
-				int UsernumR;
 				if (parentid.Text.Trim()=="0")
-					Usernum=MainTableDetail.UserPostDel(author.Text.Trim());
+					MainTableDetail.UserPostDel(author.Text.Trim());
 				else
-					UsernumR=MainTableDetail.UserPostDelR(author.Text.Trim());
+					MainTableDetail.UserPostDelR(author.Text.Trim());
 				//操作成功-跳转到当前版块的第一页1
 				HyperLink1.NavigateUrl="../websource/bbs/maintable.aspx?id="+borderid.Text;
 				//操作成功-返回到文章主题

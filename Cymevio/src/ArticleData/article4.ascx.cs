@@ -109,13 +109,13 @@ namespace Cymevio.ArticleData
 				TABLE2.Visible=false;
 				TABLE3.Visible=true;
 				//执行修改
-				int flagnum=MainTableDetail.EditBBSUser(Convert.ToInt32(iflock.SelectedValue.Trim()),author.Text.Trim());
+				MainTableDetail.EditBBSUser(Convert.ToInt32(iflock.SelectedValue.Trim()),author.Text.Trim());
 				//将操作写到日志上
 				if (Convert.ToInt32(iflock.SelectedValue.Trim())==0)
 					doinfor="[解除屏蔽]";
 				else
 					doinfor="[用户屏蔽]";
-				int SiteLognum=MainTableDetail.AddSiteLog(Convert.ToInt32(announceid.Text.Trim()),Convert.ToInt32(borderid.Text.Trim()),author.Text.Trim(),Request.Cookies["jusername"].Value.ToString(),doinfor+reason.Text.Trim(),Request.UserHostAddress.Trim());
+				MainTableDetail.AddSiteLog(Convert.ToInt32(announceid.Text.Trim()),Convert.ToInt32(borderid.Text.Trim()),author.Text.Trim(),Request.Cookies["jusername"].Value.ToString(),doinfor+reason.Text.Trim(),Request.UserHostAddress.Trim());
 				//操作成功-跳转到当前版块的第一页
 				HyperLink1.NavigateUrl="../websource/bbs/maintable.aspx?id="+borderid.Text;
 				//操作成功-返回到文章主题

@@ -59,10 +59,9 @@ namespace Cymevio.ArticleData
 			UserPost.Text = ds.Tables["Article_List"].Rows[0][11].ToString();
 			UserPower.Text=GetPower(ds.Tables["Article_List"].Rows[0][12].ToString());
 			//调用函数，修改得帖数
-			int i=0;
 			WebClassOne.AddArticle ArticleClick =new WebClassOne.AddArticle();
 			if(!this.Page.IsPostBack)
-				i=ArticleClick.AddArticleNum(Convert.ToInt32(Request.QueryString["aid"]));
+				ArticleClick.AddArticleNum(Convert.ToInt32(Request.QueryString["aid"]));
 			//*******显示回贴
 			AspNetPager1.RecordCount=Article.ArticleCountR(aid);
 			if(AspNetPager1.RecordCount==0)

@@ -16,7 +16,6 @@ namespace Cymevio.ArticleData
 		protected System.Web.UI.WebControls.DropDownList board;
 		protected System.Web.UI.WebControls.DropDownList type;
 		private MainTable MainType=new MainTable();
-		private DataSet dsMain = new DataSet();
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
@@ -48,8 +47,7 @@ namespace Cymevio.ArticleData
 		public void DataBindChannel()
 		{
 			//获得所有版块
-			DataSet ds = new DataSet();
-			ds=MainType.MainType("Main_type");
+			DataSet ds=MainType.MainType("Main_type");
 			board.DataTextField=ds.Tables["Main_type"].Columns["MainTitle"].ToString();
 			board.DataValueField=ds.Tables["Main_type"].Columns["MainId"].ToString();
 			board.DataSource = ds.Tables["Main_type"].DefaultView;

@@ -17,7 +17,6 @@ namespace Cymevio.ArticleData
 		protected Wuqi.Webdiyer.AspNetPager AspNetPager1;
 
 		private MainTable Article=new MainTable();
-		private DataSet ds = new DataSet();
 		public int tid;
 		private DataSet dsReapter = new DataSet();
 

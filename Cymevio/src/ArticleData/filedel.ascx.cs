@@ -22,12 +22,11 @@ namespace Cymevio.ArticleData
 				Response.Redirect("login.aspx");
 			else
 			{
-				DataSet dtUp=new DataSet();
-				dtUp=mainboard.UpfileDet(Convert.ToInt32(Request.QueryString["id"]),"Site_Upfile");
+				DataSet dtUp=mainboard.UpfileDet(Convert.ToInt32(Request.QueryString["id"]),"Site_Upfile");
 				if(dtUp.Tables["Site_Upfile"].Rows[0][2].ToString()!=Request.Cookies["jusername"].Value.ToString())
 				   Response.Redirect("error_infor.aspx?errorid=4");
 			   System.IO.File.Delete(Server.MapPath("UploadFile/"+dtUp.Tables["Site_Upfile"].Rows[0][3].ToString()));
-				int upfiledellinfor=mainboard.DelFileDet(Convert.ToInt32(Request.QueryString["id"]));
+				mainboard.DelFileDet(Convert.ToInt32(Request.QueryString["id"]));
 			}
 		}
 

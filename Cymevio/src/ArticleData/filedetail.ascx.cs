@@ -44,8 +44,7 @@ namespace Cymevio.ArticleData
 				Response.Redirect("login.aspx");
 			else
 			{
-				DataSet dtUp=new DataSet();
-				dtUp=mainboard.UpfileDet(Convert.ToInt32(Request.QueryString["id"]),"Site_Upfile");
+				DataSet dtUp=mainboard.UpfileDet(Convert.ToInt32(Request.QueryString["id"]),"Site_Upfile");
 			   ftype.Text=getfiletype(dtUp.Tables["Site_Upfile"].Rows[0][4].ToString());
 			   fsize.Text=dtUp.Tables["Site_Upfile"].Rows[0][5].ToString()+"<B>B</B>";
 			   fdate.Text=dtUp.Tables["Site_Upfile"].Rows[0][6].ToString();

@@ -31,8 +31,7 @@ namespace Cymevio.ArticleData
 				Response.Redirect("login.aspx");
 			else
 			{
-				DataSet dtMessage=new DataSet();
-				dtMessage=aboutmessage.MessageDet("Site_Message",Convert.ToInt32(Request.QueryString["id"]));
+				DataSet dtMessage=aboutmessage.MessageDet("Site_Message",Convert.ToInt32(Request.QueryString["id"]));
 				if (dtMessage.Tables["Site_Message"].Rows.Count==0 || dtMessage.Tables["Site_Message"].Rows[0][2].ToString()!=Request.Cookies["jusername"].Value.ToString())
 					Response.Redirect("error_infor.aspx?errorid=4");
 				title.Text=HttpUtility.HtmlEncode(dtMessage.Tables["Site_Message"].Rows[0][3].ToString());
@@ -40,7 +39,7 @@ namespace Cymevio.ArticleData
 				name.Text=dtMessage.Tables["Site_Message"].Rows[0][1].ToString();
 				sendate.Text=dtMessage.Tables["Site_Message"].Rows[0][6].ToString();
 				//标记为已读
-				int messagefalg=aboutmessage.EditMessageDet(Convert.ToInt32(Request.QueryString["id"]));
+				aboutmessage.EditMessageDet(Convert.ToInt32(Request.QueryString["id"]));
 			}
 		}
 

@@ -76,7 +76,7 @@ namespace Cymevio.ArticleData
 				int dr=aboutmessage.MessageUserCount(take.Text.Trim());
 				if(dr>0)
 				{
-					int dr1=aboutmessage.AddMessage(Request.Cookies["jusername"].Value.ToString(),take.Text.Trim(),title.Text.Trim(),content.Text.Trim());
+					aboutmessage.AddMessage(Request.Cookies["jusername"].Value.ToString(),take.Text.Trim(),title.Text.Trim(),content.Text.Trim());
 					Table1.Visible=false;
 					TABLE3.Visible=true;
 				}

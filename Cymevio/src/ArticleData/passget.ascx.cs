@@ -82,10 +82,9 @@ namespace Cymevio.ArticleData
 					string password3=password2.Substring(8,password2.Length-16);
 
 					
-					int dv=passget1.EditUserLastGet(username.Text.Trim(),password3);
+					passget1.EditUserLastGet(username.Text.Trim(),password3);
 
-					DataSet ds=new DataSet();
-					ds=passget1.UserDet(username.Text.Trim(),"user_Infor");  
+					DataSet ds=passget1.UserDet(username.Text.Trim(),"user_Infor");  
 					string usermail=ds.Tables["User_Infor"].Rows[0][0].ToString();
 
 					string msg;
@@ -99,7 +98,7 @@ namespace Cymevio.ArticleData
 					msg=msg+"-------------http://www.forum.example/------------\n";
 					msg=msg+"----------------------------------------------\n";
 			
-					AboutJmail sendJmail=new AboutJmail("狂人论坛密码取回成功",msg,usermail);
+					new AboutJmail("狂人论坛密码取回成功",msg,usermail);
 					
 					HyperLink2.Text="密码取回成功,请不要刷新该页面.请查收您的注册邮箱,[返回登陆窗口]";
 					HyperLink2.NavigateUrl="../websource/bbs/login.aspx";

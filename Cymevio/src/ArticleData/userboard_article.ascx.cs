@@ -16,7 +16,6 @@ namespace Cymevio.ArticleData
 		protected Wuqi.Webdiyer.AspNetPager AspNetPager1;
 		protected System.Web.UI.WebControls.DataGrid DataGrid;
 		protected System.Web.UI.WebControls.Label LabelNo;
-		DataSet ds=new DataSet();
 		DataSet dsReapter=new DataSet();
 
 		AboutUser Article=new AboutUser();//用于查询

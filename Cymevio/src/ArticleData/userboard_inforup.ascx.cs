@@ -39,8 +39,7 @@ namespace Cymevio.ArticleData
 
 			if(!Page.IsPostBack)
 			{
-				DataSet dsa=new DataSet();
-				dsa=mainboard.UserDetUpdate(Request.Cookies["jusername"].Value.ToString(),"User_Infor");
+				DataSet dsa=mainboard.UserDetUpdate(Request.Cookies["jusername"].Value.ToString(),"User_Infor");
 				username.Text=dsa.Tables["User_Infor"].Rows[0][1].ToString();
 				useremail.Text=dsa.Tables["User_Infor"].Rows[0][4].ToString();
 				useroicq.Text=dsa.Tables["User_Infor"].Rows[0][5].ToString();
@@ -87,8 +86,7 @@ namespace Cymevio.ArticleData
 				Response.Write("<script>alert('请检查以下操作是否进行:邮箱填写是否正确;签名不能超过250字符');history.back();</script>");
 				Response.End();
 			}
-			int dv;
-			dv=mainboard.UserInforUpdate(Request.Cookies["jusername"].Value.ToString(),usermale.SelectedValue.Trim(),useremail.Text.Trim(),useroicq.Text.Trim(),userhomepage.Text.Trim(),usersign.Text.Trim(),Request.UserHostAddress.Trim());
+			mainboard.UserInforUpdate(Request.Cookies["jusername"].Value.ToString(),usermale.SelectedValue.Trim(),useremail.Text.Trim(),useroicq.Text.Trim(),userhomepage.Text.Trim(),usersign.Text.Trim(),Request.UserHostAddress.Trim());
 				
 			TABLE1.Visible=false;
 			TABLE2.Visible=true;

@@ -21,13 +21,12 @@ namespace Cymevio.ArticleData
 				Response.Redirect("login.aspx");
 			else
 			{
-				DataSet dsMessageDet=new DataSet();
-				dsMessageDet=aboutmessage.MessageDet("Site_Message",Convert.ToInt32(Request.QueryString["id"]));
+				DataSet dsMessageDet=aboutmessage.MessageDet("Site_Message",Convert.ToInt32(Request.QueryString["id"]));
 				if(dsMessageDet.Tables["Site_Message"].Rows.Count==0 || dsMessageDet.Tables["Site_Message"].Rows[0][2].ToString()!=Request.Cookies["jusername"].Value.ToString())
 				{ 
 					Response.Redirect("error_infor.aspx?errorid=4"); 
 				}
-				int i=aboutmessage.DelMessageDet(Convert.ToInt32(Request.QueryString["id"]));
+				aboutmessage.DelMessageDet(Convert.ToInt32(Request.QueryString["id"]));
 			}
 		}
 

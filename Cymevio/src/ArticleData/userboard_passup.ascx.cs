@@ -68,7 +68,7 @@ namespace Cymevio.ArticleData
 			{
 				string passnew=FormsAuthentication.HashPasswordForStoringInConfigFile(newpass.Text.Trim(),"MD5"); 
 				string passnew1=passnew.Substring(8,passnew.Length-16);
-				int result1=userjudge.UserPassUpdate(Request.Cookies["jusername"].Value.ToString(),passnew1);
+				userjudge.UserPassUpdate(Request.Cookies["jusername"].Value.ToString(),passnew1);
 				TABLE1.Visible=false;
 				TABLE2.Visible=true;
 			}

@@ -28,13 +28,12 @@ namespace Cymevio.AboutAdmin.Admin
 		{
 			if(Session["adminj"] !=null)
 			{
-				WebClassOne.AboutCheck check=new WebClassOne.AboutCheck("XYZASP",Session["admincheck"].ToString(),Session["adminj"].ToString(),Session["adminchannel"].ToString(),Session["adminpower"].ToString(),Session.SessionID.ToString());
+				new WebClassOne.AboutCheck("XYZASP",Session["admincheck"].ToString(),Session["adminj"].ToString(),Session["adminchannel"].ToString(),Session["adminpower"].ToString(),Session.SessionID.ToString());
 			}
 			else{ 
 				Response.Redirect( "../logine.aspx");
 			}
-			DataSet ds=new DataSet();
-			ds=recordlist.AdminList("Admin_Infor");
+			DataSet ds=recordlist.AdminList("Admin_Infor");
   		
 			DataGridAdmin.DataSource=ds.Tables["Admin_Infor"];
 			DataGridAdmin.DataBind();

@@ -42,7 +42,7 @@ namespace Cymevio.AboutAdmin.Admin
 			if(Session["adminj"] !=null)
 
 			{
-				WebClassOne.AboutCheck check=new WebClassOne.AboutCheck("XYZASP",Session["admincheck"].ToString(),Session["adminj"].ToString(),Session["adminchannel"].ToString(),Session["adminpower"].ToString(),Session.SessionID.ToString());
+				new WebClassOne.AboutCheck("XYZASP",Session["admincheck"].ToString(),Session["adminj"].ToString(),Session["adminchannel"].ToString(),Session["adminpower"].ToString(),Session.SessionID.ToString());
 			}
 			else
 			{ 
@@ -50,9 +50,7 @@ namespace Cymevio.AboutAdmin.Admin
 			}
 			if (!Page.IsPostBack)
 			{
-				DataSet ds=new DataSet();
-
-				ds=channeltype.AdminChannelList("Admin_Channel");
+				DataSet ds=channeltype.AdminChannelList("Admin_Channel");
 				managelist.DataSource = ds.Tables["Admin_Channel"].DefaultView;
 				managelist.DataTextField = ds.Tables["Admin_Channel"].Columns["ChannelTitle"].ToString();
 				managelist.DataValueField = ds.Tables["Admin_Channel"].Columns["ChannelCode"].ToString();
@@ -105,11 +103,10 @@ namespace Cymevio.AboutAdmin.Admin
 				Response.End(); 
 			}
 			
-			System.Web.UI.WebControls.ListControl co = (System.Web.UI.WebControls.ListControl) power;
 			String strUserPass=word.Text.Trim();   
 			string passWord=FormsAuthentication.HashPasswordForStoringInConfigFile(strUserPass, "MD5"); 
 			
-			AddResult=channeltype.AddAdmin(count.Text.Trim(),passWord,email.Text.Trim(),Convert.ToInt32(co.SelectedValue.Trim()),Labelist.Text.Trim());
+			AddResult=channeltype.AddAdmin(count.Text.Trim(),passWord,email.Text.Trim(),Convert.ToInt32(power.SelectedValue.Trim()),Labelist.Text.Trim());
 			if(AddResult == 1)
 				Label6.Text="管理员添加成功，";
 			else

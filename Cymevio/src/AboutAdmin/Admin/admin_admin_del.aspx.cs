@@ -24,7 +24,7 @@ namespace Cymevio.AboutAdmin.Admin
 		{
 			if(Session["adminj"] !=null)
 			{
-				WebClassOne.AboutCheck check=new WebClassOne.AboutCheck("XYZASP",Session["admincheck"].ToString(),Session["adminj"].ToString(),Session["adminchannel"].ToString(),Session["adminpower"].ToString(),Session.SessionID.ToString());
+				new WebClassOne.AboutCheck("XYZASP",Session["admincheck"].ToString(),Session["adminj"].ToString(),Session["adminchannel"].ToString(),Session["adminpower"].ToString(),Session.SessionID.ToString());
 			}
 			else{ 
 				Response.Redirect( "../logine.aspx");
@@ -34,9 +34,7 @@ namespace Cymevio.AboutAdmin.Admin
 
 			DelResultCount=recordel.DelAdminCount("Admin_Infor");
 
-			DataSet ds=new DataSet();
-
-			ds=recordel.DelAdminDetail(Convert.ToInt32(Request.QueryString["id"]),"Admin_Infor");
+			DataSet ds=recordel.DelAdminDetail(Convert.ToInt32(Request.QueryString["id"]),"Admin_Infor");
 			if(ds.Tables["Admin_Infor"].Rows.Count>0) DelPower=Convert.ToInt32(ds.Tables["Admin_Infor"].Rows[0][0]);
 
 

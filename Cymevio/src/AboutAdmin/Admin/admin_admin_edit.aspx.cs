@@ -41,7 +41,7 @@ namespace Cymevio.AboutAdmin.Admin
 			if(Session["adminj"] !=null)
 
 			{
-				WebClassOne.AboutCheck check=new WebClassOne.AboutCheck("XYZASP",Session["admincheck"].ToString(),Session["adminj"].ToString(),Session["adminchannel"].ToString(),Session["adminpower"].ToString(),Session.SessionID.ToString());
+				new WebClassOne.AboutCheck("XYZASP",Session["admincheck"].ToString(),Session["adminj"].ToString(),Session["adminchannel"].ToString(),Session["adminpower"].ToString(),Session.SessionID.ToString());
 			}
 			else
 			{ 
@@ -49,8 +49,7 @@ namespace Cymevio.AboutAdmin.Admin
 			}
 			if(! Page.IsPostBack)
 			{ 
-				DataSet ds=new DataSet();
-				ds=recoredit.AdminEdit(Convert.ToInt32(Request.QueryString["id"]),"Admin_Infor");
+				DataSet ds=recoredit.AdminEdit(Convert.ToInt32(Request.QueryString["id"]),"Admin_Infor");
 				eid.Text=ds.Tables["Admin_Infor"].Rows[0][0].ToString();
 				count.Text=ds.Tables["Admin_Infor"].Rows[0][1].ToString();
 				eword.Text=ds.Tables["Admin_Infor"].Rows[0][2].ToString();
@@ -59,8 +58,7 @@ namespace Cymevio.AboutAdmin.Admin
 					if(power.Items[i].Value == ds.Tables["Admin_Infor"].Rows[0][4].ToString())
 						power.SelectedIndex=i;
 				
-				DataSet ds2=new DataSet();
-				ds2=recoredit.AdminChannelList("Admin_Channel");
+				DataSet ds2=recoredit.AdminChannelList("Admin_Channel");
 				managelist.DataSource = ds2.Tables["Admin_Channel"].DefaultView;
 				managelist.DataTextField = ds2.Tables["Admin_Channel"].Columns["ChannelTitle"].ToString();
 				managelist.DataValueField = ds2.Tables["Admin_Channel"].Columns["ChannelCode"].ToString();
@@ -122,9 +120,8 @@ namespace Cymevio.AboutAdmin.Admin
 				string strUserPass=word.Text.Trim();   
 				passWord=FormsAuthentication.HashPasswordForStoringInConfigFile(strUserPass, "MD5"); 
 			}
-			System.Web.UI.WebControls.ListControl co = (System.Web.UI.WebControls.ListControl) power;
 			
-			result2=recoredit.EditAdmin(passWord,email.Text.Trim(),Convert.ToInt32(co.SelectedValue.Trim()),Labelist.Text.Trim(),Convert.ToInt32(eid.Text.Trim()));
+			result2=recoredit.EditAdmin(passWord,email.Text.Trim(),Convert.ToInt32(power.SelectedValue.Trim()),Labelist.Text.Trim(),Convert.ToInt32(eid.Text.Trim()));
 			if(result2 == 1)
 			{	
 				Label6.Text="管理员编辑成功，";

@@ -22,7 +22,7 @@ namespace Cymevio.AboutAdmin.AdminBBS
 		{
 			if(Session["adminj"] !=null)
 			{
-				WebClassOne.AboutCheck check=new WebClassOne.AboutCheck("D10",Session["admincheck"].ToString(),Session["adminj"].ToString(),Session["adminchannel"].ToString(),Session["adminpower"].ToString(),Session.SessionID.ToString());
+				new WebClassOne.AboutCheck("D10",Session["admincheck"].ToString(),Session["adminj"].ToString(),Session["adminchannel"].ToString(),Session["adminpower"].ToString(),Session.SessionID.ToString());
 			}
 			else
 			{ 
@@ -32,9 +32,7 @@ namespace Cymevio.AboutAdmin.AdminBBS
 			DataBindChannel();
 			if(AspNetPager1.RecordCount>0)
 			{
-				DataSet ds=new DataSet();
-				
-				ds=recordlist.AddFileBCount("Site_Upfile");
+				DataSet ds=recordlist.AddFileBCount("Site_Upfile");
 
 				LabelB.Text="<b>上传文件总大小:<font color=red>"+(Convert.ToInt32(ds.Tables["Site_Upfile"].Rows[0][0])/1024).ToString()+"</font>KB</b>";
 
@@ -46,10 +44,9 @@ namespace Cymevio.AboutAdmin.AdminBBS
 
 		public void DataBindChannel()
 		{
-			DataSet ds=new DataSet();
 			int ss=AspNetPager1.PageSize*(AspNetPager1.CurrentPageIndex-1);
 			int tt=AspNetPager1.PageSize;
-			ds=recordlist.SiteUpfile("Site_Upfile",ss,tt);
+			DataSet ds=recordlist.SiteUpfile("Site_Upfile",ss,tt);
 			DataGridAdmin.DataSource=ds.Tables["Site_Upfile"];
 			DataGridAdmin.DataBind();
 			AspNetPager1.CustomInfoText="记录总数：<b>"+AspNetPager1.RecordCount.ToString()+"</b>";

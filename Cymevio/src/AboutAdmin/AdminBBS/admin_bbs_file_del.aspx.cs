@@ -24,7 +24,7 @@ namespace Cymevio.AboutAdmin.AdminBBS
 		{
 			if(Session["adminj"] !=null)
 			{
-				WebClassOne.AboutCheck check=new WebClassOne.AboutCheck("D10",Session["admincheck"].ToString(),Session["adminj"].ToString(),Session["adminchannel"].ToString(),Session["adminpower"].ToString(),Session.SessionID.ToString());
+				new WebClassOne.AboutCheck("D10",Session["admincheck"].ToString(),Session["adminj"].ToString(),Session["adminchannel"].ToString(),Session["adminpower"].ToString(),Session.SessionID.ToString());
 			}
 			else{ 
 				Response.Redirect( "../logine.aspx");
@@ -59,13 +59,11 @@ namespace Cymevio.AboutAdmin.AdminBBS
 			HyperLink2.Visible=true;
 			Button1.Visible=false;
 
-			DataSet ds=new DataSet();
-			ds=recordlist.UpfileDet(Convert.ToInt32(Request.QueryString["id"]),"Site_Upfile");
+			DataSet ds=recordlist.UpfileDet(Convert.ToInt32(Request.QueryString["id"]),"Site_Upfile");
 
 			File.Delete(Server.MapPath("../../websource/bbs/UploadFile/"+ds.Tables["Site_Upfile"].Rows[0][3].ToString()));
 
-			int result;
-			result=recordlist.DelFileDet(Convert.ToInt32(Request.QueryString["id"]));
+			recordlist.DelFileDet(Convert.ToInt32(Request.QueryString["id"]));
 		}
 	}
 }

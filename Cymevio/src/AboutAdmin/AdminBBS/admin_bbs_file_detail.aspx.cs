@@ -42,14 +42,13 @@ namespace Cymevio.AboutAdmin.AdminBBS
 			if(Session["adminj"] !=null)
 			{
 
-				WebClassOne.AboutCheck check=new WebClassOne.AboutCheck("D10",Session["admincheck"].ToString(),Session["adminj"].ToString(),Session["adminchannel"].ToString(),Session["adminpower"].ToString(),Session.SessionID.ToString());
+				new WebClassOne.AboutCheck("D10",Session["admincheck"].ToString(),Session["adminj"].ToString(),Session["adminchannel"].ToString(),Session["adminpower"].ToString(),Session.SessionID.ToString());
 			}
 			else
 			{ 
 				Response.Redirect( "../logine.aspx");
 			}
-			DataSet ds=new DataSet();
-			ds=recordlist.UpfileDet(Convert.ToInt32(Request.QueryString["id"]),"Site_Upfile");
+			DataSet ds=recordlist.UpfileDet(Convert.ToInt32(Request.QueryString["id"]),"Site_Upfile");
 
 			ftype.Text=getfiletype(ds.Tables["Site_Upfile"].Rows[0][4].ToString());
 			fsize.Text=ds.Tables["Site_Upfile"].Rows[0][5].ToString()+"<B>B</B>";

@@ -20,7 +20,7 @@ namespace Cymevio.AboutAdmin.AdminBBS
 		{
 			if(Session["adminj"] !=null)
 			{
-				WebClassOne.AboutCheck check=new WebClassOne.AboutCheck("D10",Session["admincheck"].ToString(),Session["adminj"].ToString(),Session["adminchannel"].ToString(),Session["adminpower"].ToString(),Session.SessionID.ToString());
+				new WebClassOne.AboutCheck("D10",Session["admincheck"].ToString(),Session["adminj"].ToString(),Session["adminchannel"].ToString(),Session["adminpower"].ToString(),Session.SessionID.ToString());
 			}
 			else{ 
 				Response.Redirect( "../logine.aspx");
@@ -32,10 +32,9 @@ namespace Cymevio.AboutAdmin.AdminBBS
 
 		public void DataBindChannel()
 		{
-			DataSet ds=new DataSet();
 			int ss=AspNetPager1.PageSize*(AspNetPager1.CurrentPageIndex-1);
 			int tt=AspNetPager1.PageSize;
-			ds=recordlist.SiteLog("Site_Log",ss, tt);
+			DataSet ds=recordlist.SiteLog("Site_Log",ss, tt);
 			DataGridAdmin.DataSource=ds.Tables["Site_Log"];
 			DataGridAdmin.DataBind();
 			AspNetPager1.CustomInfoText="记录总数：<b>"+AspNetPager1.RecordCount.ToString()+"</b>";

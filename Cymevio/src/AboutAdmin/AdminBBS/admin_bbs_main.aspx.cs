@@ -29,13 +29,12 @@ namespace Cymevio.AboutAdmin.AdminBBS
 		{
 			if(Session["adminj"] !=null)
 			{
-				WebClassOne.AboutCheck check=new WebClassOne.AboutCheck("D10",Session["admincheck"].ToString(),Session["adminj"].ToString(),Session["adminchannel"].ToString(),Session["adminpower"].ToString(),Session.SessionID.ToString());
+				new WebClassOne.AboutCheck("D10",Session["admincheck"].ToString(),Session["adminj"].ToString(),Session["adminchannel"].ToString(),Session["adminpower"].ToString(),Session.SessionID.ToString());
 			}
 			else{ 
 				Response.Redirect( "../logine.aspx");
 			}
-			DataSet ds=new DataSet();
-			ds=recordlist.BBSList("Main_Type");
+			DataSet ds=recordlist.BBSList("Main_Type");
   		
 			DataGridAdmin.DataSource=ds.Tables["Main_Type"];
 			DataGridAdmin.DataBind();

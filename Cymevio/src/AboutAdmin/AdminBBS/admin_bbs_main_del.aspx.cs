@@ -21,7 +21,7 @@ namespace Cymevio.AboutAdmin.AdminBBS
 		{
 			if(Session["adminj"] !=null)
 			{
-				WebClassOne.AboutCheck check=new WebClassOne.AboutCheck("D10",Session["admincheck"].ToString(),Session["adminj"].ToString(),Session["adminchannel"].ToString(),Session["adminpower"].ToString(),Session.SessionID.ToString());
+				new WebClassOne.AboutCheck("D10",Session["admincheck"].ToString(),Session["adminj"].ToString(),Session["adminchannel"].ToString(),Session["adminpower"].ToString(),Session.SessionID.ToString());
 			}
 			else{ 
 				Response.Redirect( "../logine.aspx");
@@ -53,9 +53,9 @@ namespace Cymevio.AboutAdmin.AdminBBS
 		private void Button1_Click(object sender, System.EventArgs e)
 		{
 			int result=recordlist.DelBBS(Convert.ToInt32(Request.QueryString["id"]));
-			int result1=recordlist.DelBBSAdmin(Convert.ToInt32(Request.QueryString["id"]));
-			int result2=recordlist.DelBBSArticle(Convert.ToInt32(Request.QueryString["id"]));
-			int result3=recordlist.DelBBSLog(Convert.ToInt32(Request.QueryString["id"]));
+			recordlist.DelBBSAdmin(Convert.ToInt32(Request.QueryString["id"]));
+			recordlist.DelBBSArticle(Convert.ToInt32(Request.QueryString["id"]));
+			recordlist.DelBBSLog(Convert.ToInt32(Request.QueryString["id"]));
 			if(result ==1)	
 			{
 				HyperLink2.Visible=true;

@@ -42,15 +42,14 @@ namespace Cymevio.AboutAdmin.AdminBBS
 			else
 			{
 				//得到内容授权判断
-				WebClassOne.AboutCheck chk = new WebClassOne.AboutCheck("D10",Session["admincheck"].ToString(),Session["adminj"].ToString(),Session["adminchannel"].ToString(),Session["adminpower"].ToString(),Session.SessionID.ToString());
+				new WebClassOne.AboutCheck("D10",Session["admincheck"].ToString(),Session["adminj"].ToString(),Session["adminchannel"].ToString(),Session["adminpower"].ToString(),Session.SessionID.ToString());
 			}
 
 			if(!IsPostBack)
 			{
 				//取得论坛信息
-				DataSet myuserinfor = new DataSet();
 				//处理需要返回的参数
-				myuserinfor = recordlist.BBSListE(Convert.ToInt32(Request.QueryString["id"]),"Main_Type");
+				DataSet myuserinfor = recordlist.BBSListE(Convert.ToInt32(Request.QueryString["id"]),"Main_Type");
                 eid.Text=myuserinfor.Tables["Main_Type"].Rows[0][0].ToString();
 				title.Text=myuserinfor.Tables["Main_Type"].Rows[0][1].ToString();
 				content.Text=myuserinfor.Tables["Main_Type"].Rows[0][2].ToString();

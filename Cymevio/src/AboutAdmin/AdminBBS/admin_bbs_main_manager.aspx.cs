@@ -41,7 +41,7 @@ namespace Cymevio.AboutAdmin.AdminBBS
 			else
 			{
 				//得到内容授权判断
-				WebClassOne.AboutCheck chk = new WebClassOne.AboutCheck("D10",Session["admincheck"].ToString(),Session["adminj"].ToString(),Session["adminchannel"].ToString(),Session["adminpower"].ToString(),Session.SessionID.ToString());
+				new WebClassOne.AboutCheck("D10",Session["admincheck"].ToString(),Session["adminj"].ToString(),Session["adminchannel"].ToString(),Session["adminpower"].ToString(),Session.SessionID.ToString());
 			}
 
 			if(!IsPostBack)
@@ -51,9 +51,8 @@ namespace Cymevio.AboutAdmin.AdminBBS
 				DataGridAdmin.DataSource=myuserinfor.Tables["Main_Type_Admin"];
 				DataGridAdmin.DataBind();
 				//取得论坛信息
-				DataSet myuserinfor1 = new DataSet();
 				//处理需要返回的参数
-				myuserinfor1 = recordlist.BBSListE(Convert.ToInt32(Request.QueryString["id"]),"Main_Type");
+				DataSet myuserinfor1 = recordlist.BBSListE(Convert.ToInt32(Request.QueryString["id"]),"Main_Type");
 				eid.Text=myuserinfor1.Tables["Main_Type"].Rows[0][0].ToString();
 				title.Text=myuserinfor1.Tables["Main_Type"].Rows[0][1].ToString();
 											                                 
@@ -120,8 +119,8 @@ namespace Cymevio.AboutAdmin.AdminBBS
 					mainagerlist=mainagerlist.Substring(0,n-1);
 
 					//fh返回0则失败,1为成功
-					int k=recordlist.EditBBSManagerMain(mainagerlist,Convert.ToInt32(eid.Text.Trim()));
-					int f=recordlist.EditBBSManageUser(name.Text.Trim());
+					recordlist.EditBBSManagerMain(mainagerlist,Convert.ToInt32(eid.Text.Trim()));
+					recordlist.EditBBSManageUser(name.Text.Trim());
 				    //初始化
 					TABLE1.Visible=false;
 					TABLE2.Visible=true;

@@ -26,7 +26,7 @@ namespace Cymevio.AboutAdmin.AdminBBS
 		{
 			if(Session["adminj"]!=null) 
 			{
-				WebClassOne.AboutCheck chk = new WebClassOne.AboutCheck("D10",Session["admincheck"].ToString(),Session["adminj"].ToString(),Session["adminchannel"].ToString(),Session["adminpower"].ToString(),Session.SessionID.ToString());
+				new WebClassOne.AboutCheck("D10",Session["admincheck"].ToString(),Session["adminj"].ToString(),Session["adminchannel"].ToString(),Session["adminpower"].ToString(),Session.SessionID.ToString());
 			}
 			else 
 			{
@@ -50,11 +50,11 @@ namespace Cymevio.AboutAdmin.AdminBBS
 				else
 					mainagerlist="";
 				//fh返回0则失败,1为成功
-				int k=recordlist.EditBBSManagerMain(mainagerlist,Convert.ToInt32(Request.QueryString["type"]));
+				recordlist.EditBBSManagerMain(mainagerlist,Convert.ToInt32(Request.QueryString["type"]));
 				int j1=recordlist.EditBBSManageUserBackC(Request.QueryString["name"].ToString());
 				if(j1==0)
 				{
-					int j2=recordlist.EditBBSManageUserBack(Request.QueryString["name"].ToString());
+					recordlist.EditBBSManageUserBack(Request.QueryString["name"].ToString());
 				}
 				HyperLink2.Text="记录删除成功,请返回..";
 				HyperLink2.NavigateUrl="admin_bbs_main_manager.aspx?id=" + Request.QueryString["type"];

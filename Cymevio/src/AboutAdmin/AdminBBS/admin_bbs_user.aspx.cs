@@ -55,7 +55,7 @@ namespace Cymevio.AboutAdmin.AdminBBS
 			else
 			{
 				//得到内容授权判断
-				WebClassOne.AboutCheck chk = new WebClassOne.AboutCheck("D10",Session["admincheck"].ToString(),Session["adminj"].ToString(),Session["adminchannel"].ToString(),Session["adminpower"].ToString(),Session.SessionID.ToString());
+				new WebClassOne.AboutCheck("D10",Session["admincheck"].ToString(),Session["adminj"].ToString(),Session["adminchannel"].ToString(),Session["adminpower"].ToString(),Session.SessionID.ToString());
 			}
 
 			//获得返回的记录数
@@ -68,11 +68,10 @@ namespace Cymevio.AboutAdmin.AdminBBS
 		//传递函数参数
 		public void DataBindChannel()
 		{
-			DataSet myuserinfor = new DataSet();
 			int limitStart = AspNetPager1.PageSize * (AspNetPager1.CurrentPageIndex - 1);
 			int limitCount = AspNetPager1.PageSize;
 			//处理需要返回的参数
-			myuserinfor = recordlist.UserList("User_Infor",limitStart,limitCount);
+			DataSet myuserinfor = recordlist.UserList("User_Infor",limitStart,limitCount);
 			DataGridAdmin.DataSource=myuserinfor.Tables["User_Infor"];
 			DataGridAdmin.DataBind();
 			//绑定分页控件参数

@@ -32,7 +32,7 @@ namespace Cymevio.AboutAdmin.AdminBBS
 			else
 			{
 				//得到内容授权判断
-				WebClassOne.AboutCheck chk = new WebClassOne.AboutCheck("D10",Session["admincheck"].ToString(),Session["adminj"].ToString(),Session["adminchannel"].ToString(),Session["adminpower"].ToString(),Session.SessionID.ToString());
+				new WebClassOne.AboutCheck("D10",Session["admincheck"].ToString(),Session["adminj"].ToString(),Session["adminchannel"].ToString(),Session["adminpower"].ToString(),Session.SessionID.ToString());
 			}
 
 			HyperLink1.NavigateUrl="admin_bbs_user.aspx?page=" + Request.QueryString["page"];
@@ -73,9 +73,9 @@ namespace Cymevio.AboutAdmin.AdminBBS
 				HyperLink2.Visible=true;
 				Button1.Visible=false;
 				//调用函数
-				int i1=recordlist.DelBBSUserArticle(Request.QueryString["name"].ToString());
+				recordlist.DelBBSUserArticle(Request.QueryString["name"].ToString());
 				//调用函数
-				int i2=recordlist.DelBBSUserMessage(Request.QueryString["name"].ToString());
+				recordlist.DelBBSUserMessage(Request.QueryString["name"].ToString());
 				//调用函数
 				int i3=recordlist.BBSUserUpfileCount(Request.QueryString["name"].ToString());
 				if(i3>0)
@@ -88,9 +88,9 @@ namespace Cymevio.AboutAdmin.AdminBBS
 					}
 				}
 				//调用函数
-				int i4=recordlist.DelBBSUserUpfile(Request.QueryString["name"].ToString());
+				recordlist.DelBBSUserUpfile(Request.QueryString["name"].ToString());
 				//调用函数
-				int i5=recordlist.DelBBSLog(Request.QueryString["name"].ToString());
+				recordlist.DelBBSLog(Request.QueryString["name"].ToString());
 				HyperLink2.Text="记录删除成功,请返回..";
 				HyperLink2.NavigateUrl="admin_bbs_user.aspx?page=" + Request.QueryString["page"];
 			}

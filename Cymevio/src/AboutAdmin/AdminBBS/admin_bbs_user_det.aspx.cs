@@ -77,14 +77,13 @@ namespace Cymevio.AboutAdmin.AdminBBS
 			else
 			{
 				//得到内容授权判断
-				WebClassOne.AboutCheck chk = new WebClassOne.AboutCheck("D10",Session["admincheck"].ToString(),Session["adminj"].ToString(),Session["adminchannel"].ToString(),Session["adminpower"].ToString(),Session.SessionID.ToString());
+				new WebClassOne.AboutCheck("D10",Session["admincheck"].ToString(),Session["adminj"].ToString(),Session["adminchannel"].ToString(),Session["adminpower"].ToString(),Session.SessionID.ToString());
 			}
 
 			HyperLink1.NavigateUrl="admin_bbs_user.aspx?page=" + Request.QueryString["page"];
 			//顺序0用户ID,1用户名,2用户密码,3性别,4用户EMAIL,5用户OICQ号码,6用户主页,7用户签名,8用户IP",9用户发帖数",10用户权限,11用户锁定,12用户注册时间
-			DataSet myuserinfor = new DataSet();
 			//处理需要返回的参数
-			myuserinfor = recordlist.UserListDet(Convert.ToInt32(Request.QueryString["id"]),"User_Infor");
+			DataSet myuserinfor = recordlist.UserListDet(Convert.ToInt32(Request.QueryString["id"]),"User_Infor");
 
 			userid.Text=myuserinfor.Tables["User_Infor"].Rows[0][0].ToString();
 			username.Text=Server.HtmlEncode(myuserinfor.Tables["User_Infor"].Rows[0][1].ToString());

@@ -30,12 +30,11 @@ namespace Cymevio.AboutAdmin.AdminBBS
 			else
 			{
 				//得到内容授权判断
-				WebClassOne.AboutCheck chk = new WebClassOne.AboutCheck("D10",Session["admincheck"].ToString(),Session["adminj"].ToString(),Session["adminchannel"].ToString(),Session["adminpower"].ToString(),Session.SessionID.ToString());
+				new WebClassOne.AboutCheck("D10",Session["admincheck"].ToString(),Session["adminj"].ToString(),Session["adminchannel"].ToString(),Session["adminpower"].ToString(),Session.SessionID.ToString());
 			}
 			
-			DataSet myuserinfor = new DataSet();
 			//处理需要返回的参数
-			myuserinfor = recordlist.UserListSearch(Convert.ToString(Request.QueryString["name"]),"User_Infor");
+			DataSet myuserinfor = recordlist.UserListSearch(Convert.ToString(Request.QueryString["name"]),"User_Infor");
 			if(myuserinfor.Tables["User_Infor"].Rows.Count==0)
 			{
 				Response.Write("<script>alert('该用户名不存在!');history.back();</script>");

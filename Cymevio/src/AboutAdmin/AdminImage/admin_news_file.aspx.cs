@@ -69,8 +69,7 @@ namespace Cymevio.AboutAdmin.AdminImage
 				maxnum=1;
 			}
 
-			DataSet mychan = new DataSet();
-			mychan=recordup.NewsListF(Convert.ToInt32(Request.QueryString["id"]),tablename,tablefield);
+			DataSet mychan=recordup.NewsListF(Convert.ToInt32(Request.QueryString["id"]),tablename,tablefield);
 
 			imageid=Convert.ToInt32(mychan.Tables[tablename].Rows[0][0].ToString());
 			

@@ -71,8 +71,7 @@ namespace Cymevio.AboutAdmin.AdminImage
 			}
 
 
-			DataSet mychan = new DataSet();
-			mychan=recordup.NewsListF(Convert.ToInt32(Request.QueryString["id"]),tablename,tablefield);
+			DataSet mychan=recordup.NewsListF(Convert.ToInt32(Request.QueryString["id"]),tablename,tablefield);
 
 			imageid=Convert.ToInt32(mychan.Tables[tablename].Rows[0][0].ToString());
 			
@@ -121,8 +120,7 @@ namespace Cymevio.AboutAdmin.AdminImage
 					return;
 				}
 				//取得当前时间
-				System.DateTime dt=new System.DateTime();
-				dt = System.DateTime.Now;
+				System.DateTime dt = System.DateTime.Now;
 				newname=dt.ToString();
 				//给新文件命名
 				newname=newname.Replace(" ","");

@@ -67,8 +67,7 @@ namespace Cymevio.AboutAdmin.AdminImage
                 maxnum=1;
 			}
 			
-			DataSet mydata = new DataSet();
-			mydata=recordup.NewsListD(Convert.ToInt32(Request.QueryString["id"]),tablename,tablefield);
+			DataSet mydata=recordup.NewsListD(Convert.ToInt32(Request.QueryString["id"]),tablename,tablefield);
 			imageid=Convert.ToInt32(mydata.Tables[tablename].Rows[0][0].ToString());
 			picnum=Convert.ToInt32(mydata.Tables[tablename].Rows[0][1].ToString());
 			HyperLink2.NavigateUrl="admin_news_imagesup.aspx?id="+imageid+"&aboutype="+aboutype;

@@ -78,12 +78,10 @@ namespace Cymevio.AboutAdmin.AdminPanel
 				string newpassword=MakePassword(passchars,6);
 			
 				string shez= FormsAuthentication.HashPasswordForStoringInConfigFile(newpassword,"MD5");
-				int ace=aboutlogin.EditAdminLastGet(username.Text.Trim(),shez);
-                DataSet mydata = new DataSet();
-                mydata=aboutlogin.AdminDet(username.Text.Trim(),"Admin_Infor");
+				aboutlogin.EditAdminLastGet(username.Text.Trim(),shez);
+                DataSet mydata=aboutlogin.AdminDet(username.Text.Trim(),"Admin_Infor");
                 string toUser=mydata.Tables["Admin_Infor"].Rows[0][3].ToString();
-				WebClassOne.AboutJmail message =
-				    new WebClassOne.AboutJmail (
+				new WebClassOne.AboutJmail (
 				    "[蓝湖社区]管理密码取回成功",
 				    "这是您取回的管理密码\n为了您的密码安全,请用该验证码登陆后台后修改您的管理密码\n您这次得到的验证码为:" + newpassword, 
 				    toUser

@@ -42,10 +42,9 @@ namespace Cymevio.WebSource.BBS
 		{
 			if(!this.Page.IsPostBack)
 			{
-				DataSet dsMainTableText=new DataSet();
 				MainTable aboutMainTable=new MainTable();
 				id=Convert.ToInt32(Request.QueryString["id"]);
-				dsMainTableText=aboutMainTable.MainBoardDet("Main_Type",id);
+				DataSet dsMainTableText=aboutMainTable.MainBoardDet("Main_Type",id);
 				MainBoardDetLink=dsMainTableText.Tables["Main_Type"].Rows[0][0].ToString();
 				MainBoardText.Text=dsMainTableText.Tables["Main_Type"].Rows[0][1].ToString();//显示版面
 				boardmanager=getModerator(dsMainTableText.Tables["Main_Type"].Rows[0][2].ToString());
