@@ -101,10 +101,10 @@ namespace WebClassOne
 			else
 				return 0;
 		}
-		public int DelArticle(int ArticleIdIdA)
+		public int DelArticle(int ArticleIdA)
 		{
 			int result = 0; 
-			string myStr="Delete from Article_List where ArticleId="+ArticleIdIdA+" or ArticleParent="+ArticleIdIdA+"";
+			string myStr="Delete from Article_List where ArticleId="+ArticleIdA+" or ArticleParent="+ArticleIdA+"";
 			result = base.ExecuteSql(myStr);
 			if(result >= 1)
 				return 1;

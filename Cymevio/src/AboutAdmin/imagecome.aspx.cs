@@ -40,7 +40,7 @@ namespace Cymevio.AboutAdmin
 			string fF = "宋体";
  
 			//验证码生成器大小
-			int CheckCodeLength = 11;
+			int CheckCodeFontSize = 11;
 		       //验证码字符个数*每个字体宽度
 			int fW = 10 * CheckString.Length;
 			int fH = 15;
@@ -48,7 +48,7 @@ namespace Cymevio.AboutAdmin
 			System.Drawing.Color BackColor = System.Drawing.Color.White;
 			//产生验证码的图象字体颜色 
 			System.Drawing.Color COLOR_CheckCode = System.Drawing.Color.DarkRed;
-			System.Drawing.Font Font1 = new System.Drawing.Font(fF, CheckCodeLength,System.Drawing.FontStyle.Bold);
+			System.Drawing.Font Font1 = new System.Drawing.Font(fF, CheckCodeFontSize,System.Drawing.FontStyle.Bold);
 			//创建图象对象
 			System.Drawing.Bitmap b = new System.Drawing.Bitmap(fW, fH, System.Drawing.Imaging.PixelFormat.Format32bppArgb);//设置宽度和高度         
 			 //创建绘图对象   传入图形对象   进行相关的画图操作

@@ -58,10 +58,10 @@ namespace Cymevio.AboutAdminData
 				Label4.Text="验证码输入错误。请重新输入";
 			else
 			{
-				string strUserName= System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(password.Text.Trim(),"MD5");
+				string passWord= System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(password.Text.Trim(),"MD5");
 
-				int check=aboutlogin.SelectUsernameA(username.Text.Trim(),strUserName);
-				if(check==1)
+				int result=aboutlogin.SelectUsernameA(username.Text.Trim(),passWord);
+				if(result==1)
 				{
 			
 					if(Request.ServerVariables["HTTP_VIA"]!=null && Request.ServerVariables["HTTP_X_FORWARDED_FOR"]!=null) {

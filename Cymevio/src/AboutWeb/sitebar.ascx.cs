@@ -21,9 +21,9 @@ namespace Cymevio.AboutWeb
 		{
 			if(Request.QueryString["id"] != null && Request.QueryString["id"].ToString() != "")
 			{
-				MainTable myds =new MainTable();
+				MainTable aboutMainTable =new MainTable();
 				id=System.Convert.ToInt32(Request.QueryString["id"]);
-				DataSet ds=myds.MainBoardDet("Main_Type",id);
+				DataSet ds=aboutMainTable.MainBoardDet("Main_Type",id);
 				MainBoardDetLink =ds.Tables["Main_Type"].Rows[0][0].ToString();
 				MainBoardText=ds.Tables["Main_Type"].Rows[0][1].ToString();
 			}

@@ -21,15 +21,14 @@ namespace Cymevio.AboutWeb
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			MainTable myds =new MainTable();
+			MainTable aboutMainTable =new MainTable();
 			id=System.Convert.ToInt32(Request.QueryString["id"]);
-			DataSet ds=myds.MainBoardDet("Main_Type",id);
+			DataSet ds=aboutMainTable.MainBoardDet("Main_Type",id);
 			MainBoardDetLink =ds.Tables["Main_Type"].Rows[0][0].ToString();
 			MainBoardText.Text=ds.Tables["Main_Type"].Rows[0][1].ToString();
 
-            MainTable myds1 = new MainTable();
 			aid=System.Convert.ToInt32(Request.QueryString["aid"]);
-			DataSet ds1=myds1.ArticleDet("Article_List",aid);
+			DataSet ds1=aboutMainTable.ArticleDet("Article_List",aid);
 			MainBoardTitle.Text=ds1.Tables["Article_List"].Rows[0][0].ToString();
 		}
 

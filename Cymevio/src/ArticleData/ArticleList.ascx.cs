@@ -63,8 +63,8 @@ namespace Cymevio.ArticleData
 		public void DataBindA()
 		{
 			int StartNum=AspNetPager1.PageSize*(AspNetPager1.CurrentPageIndex-1);
-			int EndNum=AspNetPager1.PageSize;
-			DataGrid.DataSource=Article.ArticleRepeater("Article_List",StartNum,EndNum,tid);
+			int ReadNum=AspNetPager1.PageSize;
+			DataGrid.DataSource=Article.ArticleRepeater("Article_List",StartNum,ReadNum,tid);
 			DataGrid.DataBind();
             AspNetPager1.CustomInfoText = "记录总数：<b>" + AspNetPager1.RecordCount.ToString() + "</b>";
             AspNetPager1.CustomInfoText += " 总页数：<b>" + AspNetPager1.PageCount.ToString() + "</b>";

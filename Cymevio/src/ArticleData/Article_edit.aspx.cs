@@ -90,8 +90,8 @@ namespace Cymevio.ArticleData
 				if (Request.Cookies["jusername"].Value.ToString()!=ds.Tables["Article_List"].Rows[0][2].ToString())
 				{
 
-					int vIDadmin=MainTableDetail.AdminCountR(Convert.ToInt32(Request.QueryString["id"]),Request.Cookies["jusername"].Value.ToString());															
-					if (vIDadmin==0 && Request.Cookies["jusername"].Value.ToString()!="站点管理员") 
+					int mycount=MainTableDetail.AdminCountR(Convert.ToInt32(Request.QueryString["id"]),Request.Cookies["jusername"].Value.ToString());															
+					if (mycount==0 && Request.Cookies["jusername"].Value.ToString()!="站点管理员") 
 						Response.Redirect("error_infor.aspx?errorid=1");					
 					else
 					{
@@ -193,9 +193,9 @@ namespace Cymevio.ArticleData
 					Response.End();
 				}
 			
-			int vAgruments=addarticle.EditArticle(Convert.ToInt32(eid.Text.Trim()),ArticleUbb.StrEncode(title.Text.Trim()),ArticleUbb.StrEncode(Content.Text.Trim()));
+			int result=addarticle.EditArticle(Convert.ToInt32(eid.Text.Trim()),ArticleUbb.StrEncode(title.Text.Trim()),ArticleUbb.StrEncode(Content.Text.Trim()));
 			
-			if (vAgruments==1)
+			if (result==1)
 			{
 				TABLE1.Visible=false;
 				TABLE2.Visible=true;

@@ -132,8 +132,8 @@ namespace Cymevio.ArticleData
 				Response.Write("<script>alert('请正确填写文章的标题和内容!');history.back();</script>");
 				Response.End();
 			}
-            int articleid = addarticle.AddArticleT(ArticleUbb.StrEncode(title.Text.Trim()), ArticleUbb.StrEncode(Content.Text.Trim()), Request.Cookies["jusername"].Value.ToString(), Convert.ToInt32(Request.QueryString["id"]));
-			if(articleid==1)
+            int result = addarticle.AddArticleT(ArticleUbb.StrEncode(title.Text.Trim()), ArticleUbb.StrEncode(Content.Text.Trim()), Request.Cookies["jusername"].Value.ToString(), Convert.ToInt32(Request.QueryString["id"]));
+			if(result==1)
 			{
 				TABLE1.Visible =false;
 				TABLE2.Visible =true;
@@ -184,11 +184,11 @@ namespace Cymevio.ArticleData
                     //新增年月文件夹
 
 					string   year=System.DateTime.Now.ToString("yyyy");
-					string mouth =System.DateTime.Now.ToString("MM");
+					string month =System.DateTime.Now.ToString("MM");
 
 					//存储到站点文件夹
 
-					string savePath=Server.MapPath("UploadFile/"+year+"-"+mouth+"/");
+					string savePath=Server.MapPath("UploadFile/"+year+"-"+month+"/");
 					if(!System.IO.Directory.Exists(savePath))
 					{
 						System.IO.Directory.CreateDirectory(savePath);
@@ -196,7 +196,7 @@ namespace Cymevio.ArticleData
 					savePath=savePath+newfn;
 					this.myFile.PostedFile.SaveAs(savePath);
 
-					string srcSavePath=Server.MapPath("UploadFile/"+year+"-"+mouth+"/")+"9"+newfn;//为解决图片冲突问题，给图片名前加9
+					string srcSavePath=Server.MapPath("UploadFile/"+year+"-"+month+"/")+"9"+newfn;//为解决图片冲突问题，给图片名前加9
 					//检查是否是图片文件
 					string allowextname1=".gif,.jpg,.jpeg,.bmp,.png";
 					int allowed1=Array.IndexOf(allowextname1.Split(','), fileExtension.ToLower());
@@ -205,14 +205,14 @@ namespace Cymevio.ArticleData
 						//**************添加web水印****************
 						System.Drawing.Image IMG_Src = System.Drawing.Image.FromFile(savePath);
 						if((IMG_Src.PixelFormat&System.Drawing.Imaging.PixelFormat.Indexed)!=0){System.Drawing.Image t=IMG_Src;IMG_Src=new Bitmap(t);t.Dispose();}//gif等索引色图片不能生成graphics对象，先转为真彩色
-						System.Drawing.Image IMG_OverRlay = System.Drawing.Image.FromFile(Server.MapPath(".")+"/../../images/copy.gif");
+						System.Drawing.Image IMG_Overlay = System.Drawing.Image.FromFile(Server.MapPath(".")+"/../../images/copy.gif");
 
-						System.Drawing.Graphics gif = System.Drawing.Graphics.FromImage(IMG_Src);//生成graphics对象
+						System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(IMG_Src);//生成graphics对象
 
-						gif.DrawImage(IMG_OverRlay,new System.Drawing.Rectangle(IMG_Src.Width-IMG_OverRlay.Width,IMG_Src.Height-IMG_OverRlay.Height,IMG_OverRlay.Width, IMG_OverRlay.Height),0,0,IMG_OverRlay.Width,IMG_OverRlay.Height,GraphicsUnit.Pixel);
+						g.DrawImage(IMG_Overlay,new System.Drawing.Rectangle(IMG_Src.Width-IMG_Overlay.Width,IMG_Src.Height-IMG_Overlay.Height,IMG_Overlay.Width, IMG_Overlay.Height),0,0,IMG_Overlay.Width,IMG_Overlay.Height,GraphicsUnit.Pixel);
 
-						gif.Dispose();
-						IMG_OverRlay.Dispose();
+						g.Dispose();
+						IMG_Overlay.Dispose();
 						//**********保存文件为web的****************
 						IMG_Src.Save(srcSavePath);
 						IMG_Src.Dispose();
@@ -225,7 +225,7 @@ namespace Cymevio.ArticleData
 					if (System.IO.File.Exists(savePath))   System.IO.File.Delete(savePath);
 					//读到数据库
 
-                    addarticle.AddFile(Convert.ToInt32(Request.QueryString["id"]), Request.Cookies["jusername"].Value.ToString(), year + "-" + mouth + "/9" + newfn, fileExtension, fileSize);
+                    addarticle.AddFile(Convert.ToInt32(Request.QueryString["id"]), Request.Cookies["jusername"].Value.ToString(), year + "-" + month + "/9" + newfn, fileExtension, fileSize);
 
 					PanelUpload.Visible =false;
 					PanelCheckResult.Visible=true;
@@ -233,11 +233,11 @@ namespace Cymevio.ArticleData
 					//如果是图片文件就自动插入文章代码后面
 					if(allowed1 >= 0)
 					{
-						Content.Text =Content.Text+"\n[IMG]../BBS/UploadFile/"+year+"-"+mouth+"/9"+newfn+"[/IMG]"; //防止与信息中心冲突直接加9
+						Content.Text =Content.Text+"\n[IMG]../BBS/UploadFile/"+year+"-"+month+"/9"+newfn+"[/IMG]"; //防止与信息中心冲突直接加9
 					}
 					else
 					{
-						Content.Text =Content.Text+"\n[URL=../BBS/UploadFile/"+year+"-"+mouth+"/9"+newfn+"]9"+newfn+"[/URL]";
+						Content.Text =Content.Text+"\n[URL=../BBS/UploadFile/"+year+"-"+month+"/9"+newfn+"]9"+newfn+"[/URL]";
 					}
 				}
 				else

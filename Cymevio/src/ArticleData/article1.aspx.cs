@@ -53,8 +53,8 @@ namespace Cymevio.ArticleData {
 					Response.Redirect("error_infor.aspx?errorid=1");
 				else
 				{
-					int vIDadmin=MainTableDetail.AdminCountR(Convert.ToInt32(Request.QueryString["id"]),Request.Cookies["jusername"].Value.ToString());															
-					if (vIDadmin==0 && Request.Cookies["jusername"].Value.ToString()!="站点管理员") 
+					int mycount=MainTableDetail.AdminCountR(Convert.ToInt32(Request.QueryString["id"]),Request.Cookies["jusername"].Value.ToString());															
+					if (mycount==0 && Request.Cookies["jusername"].Value.ToString()!="站点管理员") 
 						Response.Redirect("error_infor.aspx?errorid=1");					
 					else
 					{

@@ -43,8 +43,8 @@ namespace Cymevio.ArticleData {
 					Response.Redirect("error_infor.aspx?errorid=1");
 				else
 				{
-					int vIDadmin=MainTableDetail.AdminCountR(Convert.ToInt32(Request.QueryString["id"]),Request.Cookies["jusername"].Value.ToString());															
-					if (vIDadmin==0 && Request.Cookies["jusername"].Value.ToString()!="站点管理员") 
+					int mycount=MainTableDetail.AdminCountR(Convert.ToInt32(Request.QueryString["id"]),Request.Cookies["jusername"].Value.ToString());															
+					if (mycount==0 && Request.Cookies["jusername"].Value.ToString()!="站点管理员") 
 						Response.Redirect("error_infor.aspx?errorid=1");
 					else
 					{
@@ -62,8 +62,8 @@ namespace Cymevio.ArticleData {
 							returnid.Text=ds.Tables["Article_List"].Rows[0][8].ToString();
 						title.Text=ds.Tables["Article_List"].Rows[0][0].ToString();					
 						author.Text=ds.Tables["Article_List"].Rows[0][2].ToString();
-						string aa=ds.Tables["Article_List"].Rows[0][9].ToString();
-						if (aa=="0")
+						string statetop=ds.Tables["Article_List"].Rows[0][9].ToString();
+						if (statetop=="0")
 							iftop.Items[0].Selected=true;
 						else
 							iftop.Items[1].Selected=true;

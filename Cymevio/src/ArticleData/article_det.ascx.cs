@@ -110,8 +110,8 @@ namespace Cymevio.ArticleData
 		public void DataBindA()
 		{
 			int PageStart=AspNetPager1.PageSize*(AspNetPager1.CurrentPageIndex-1); //开始位置
-			int PageCurrent=AspNetPager1.PageSize; //当前记录
-			dsReply =ArticleReply.ArticleDetReply("Article_List",PageStart,PageCurrent,aid);
+			int PageSize=AspNetPager1.PageSize; //当前记录
+			dsReply =ArticleReply.ArticleDetReply("Article_List",PageStart,PageSize,aid);
 			DataGrid.DataSource =dsReply.Tables["Article_List"];
 			DataGrid.DataBind();
 			AspNetPager1.CustomInfoText="记录总数：<b>"+AspNetPager1.RecordCount.ToString() +"</b>";

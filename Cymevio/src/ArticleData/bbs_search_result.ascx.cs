@@ -55,9 +55,9 @@ namespace Cymevio.ArticleData
 		public void DataBindA()
 		{
 			int StartNum=AspNetPager1.PageSize*(AspNetPager1.CurrentPageIndex-1);
-			int EndNum=AspNetPager1.PageSize;
+			int ReadNum=AspNetPager1.PageSize;
 
-			dsReapter=Article.ArticleSearchRepeater("Article_List",StartNum,EndNum,Convert.ToInt32(Request.QueryString["borderid"]),Convert.ToInt32(Request.QueryString["type"]),Request.QueryString["title"].ToString(),Request.QueryString["author"].ToString(),Request.QueryString["dateyear"].ToString());
+			dsReapter=Article.ArticleSearchRepeater("Article_List",StartNum,ReadNum,Convert.ToInt32(Request.QueryString["borderid"]),Convert.ToInt32(Request.QueryString["type"]),Request.QueryString["title"].ToString(),Request.QueryString["author"].ToString(),Request.QueryString["dateyear"].ToString());
 			DataGrid.DataSource=dsReapter.Tables["Article_List"];
 			DataGrid.DataBind();
             AspNetPager1.CustomInfoText = "记录总数：<b>" + AspNetPager1.RecordCount.ToString() + "</b>";

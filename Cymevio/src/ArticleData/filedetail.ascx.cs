@@ -29,10 +29,10 @@ namespace Cymevio.ArticleData
 		protected string getfiletype(string strfiletype)
 		{
 
-			string aa=".gif,.jpg,.jpeg,.bmp,.png";
-			int intaa;
-			intaa=Array.IndexOf(aa.Split(','),strfiletype.ToLower());
-			if (intaa>=0)
+			string StrImages=".gif,.jpg,.jpeg,.bmp,.png";
+			int i;
+			i=Array.IndexOf(StrImages.Split(','),strfiletype.ToLower());
+			if (i>=0)
 				return "图片集";
 			else
 				return "文件集";

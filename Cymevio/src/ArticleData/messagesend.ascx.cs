@@ -73,8 +73,8 @@ namespace Cymevio.ArticleData
 			}
 			else
 			{
-				int dr=aboutmessage.MessageUserCount(take.Text.Trim());
-				if(dr>0)
+				int usercount=aboutmessage.MessageUserCount(take.Text.Trim());
+				if(usercount>0)
 				{
 					aboutmessage.AddMessage(Request.Cookies["jusername"].Value.ToString(),take.Text.Trim(),title.Text.Trim(),content.Text.Trim());
 					Table1.Visible=false;

@@ -71,13 +71,13 @@ namespace Cymevio.ArticleData
 			TABLE2.Visible=false;
 			TABLE4.Visible=true;
 
-				int dr;		
-				dr=passget1.PassUserExits(username.Text.Trim()); 
-				if(dr>0)
+				int usercount;		
+				usercount=passget1.PassUserExits(username.Text.Trim()); 
+				if(usercount>0)
 				{
 				
-					string password = "0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ";
-					string password1=MakePassword(password,6);
+					string passchars = "0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ";
+					string password1=MakePassword(passchars,6);
 					string password2=FormsAuthentication.HashPasswordForStoringInConfigFile(password1, "MD5");
 					string password3=password2.Substring(8,password2.Length-16);
 

@@ -65,9 +65,9 @@ namespace Cymevio.ArticleData
 		
 		public void DataBindA()
 		{
-			int boardStart=AspNetPager1.PageSize*(AspNetPager1.CurrentPageIndex-1);
-			int boardEnd=AspNetPager1.PageSize;
-			dsReapter=mainboard.UpfileRepeater("Site_Upfile",boardStart,boardEnd,Request.Cookies["jusername"].Value.ToString());
+			int startrecord=AspNetPager1.PageSize*(AspNetPager1.CurrentPageIndex-1);
+			int readrecord=AspNetPager1.PageSize;
+			dsReapter=mainboard.UpfileRepeater("Site_Upfile",startrecord,readrecord,Request.Cookies["jusername"].Value.ToString());
 			DataGrid.DataSource=dsReapter.Tables["Site_Upfile"];
 			DataGrid.DataBind();
 			AspNetPager1.CustomInfoText="记录总数："+"<b>"+AspNetPager1.RecordCount.ToString()+"</b>";

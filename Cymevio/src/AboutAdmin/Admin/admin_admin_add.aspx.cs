@@ -90,8 +90,7 @@ namespace Cymevio.AboutAdmin.Admin
 				}
 			if(Labelist.Text!="") 
 			{
-				int str1 = Labelist.Text.Length;
-				Labelist.Text=Labelist.Text.Substring(0,str1-1);
+				Labelist.Text=Labelist.Text.Substring(0,Labelist.Text.Length-1);
 			}
 			else
 				Labelist.Text="";

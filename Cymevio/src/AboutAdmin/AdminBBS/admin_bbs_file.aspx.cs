@@ -44,9 +44,9 @@ namespace Cymevio.AboutAdmin.AdminBBS
 
 		public void DataBindChannel()
 		{
-			int ss=AspNetPager1.PageSize*(AspNetPager1.CurrentPageIndex-1);
-			int tt=AspNetPager1.PageSize;
-			DataSet ds=recordlist.SiteUpfile("Site_Upfile",ss,tt);
+			int limitStart=AspNetPager1.PageSize*(AspNetPager1.CurrentPageIndex-1);
+			int limitCount=AspNetPager1.PageSize;
+			DataSet ds=recordlist.SiteUpfile("Site_Upfile",limitStart,limitCount);
 			DataGridAdmin.DataSource=ds.Tables["Site_Upfile"];
 			DataGridAdmin.DataBind();
 			AspNetPager1.CustomInfoText="记录总数：<b>"+AspNetPager1.RecordCount.ToString()+"</b>";

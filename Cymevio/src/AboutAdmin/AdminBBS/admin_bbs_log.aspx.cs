@@ -32,9 +32,9 @@ namespace Cymevio.AboutAdmin.AdminBBS
 
 		public void DataBindChannel()
 		{
-			int ss=AspNetPager1.PageSize*(AspNetPager1.CurrentPageIndex-1);
-			int tt=AspNetPager1.PageSize;
-			DataSet ds=recordlist.SiteLog("Site_Log",ss, tt);
+			int limitStart=AspNetPager1.PageSize*(AspNetPager1.CurrentPageIndex-1);
+			int limitCount=AspNetPager1.PageSize;
+			DataSet ds=recordlist.SiteLog("Site_Log",limitStart, limitCount);
 			DataGridAdmin.DataSource=ds.Tables["Site_Log"];
 			DataGridAdmin.DataBind();
 			AspNetPager1.CustomInfoText="记录总数：<b>"+AspNetPager1.RecordCount.ToString()+"</b>";

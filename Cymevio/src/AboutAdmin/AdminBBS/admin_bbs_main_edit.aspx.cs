@@ -49,11 +49,11 @@ namespace Cymevio.AboutAdmin.AdminBBS
 			{
 				//取得论坛信息
 				//处理需要返回的参数
-				DataSet myuserinfor = recordlist.BBSListE(Convert.ToInt32(Request.QueryString["id"]),"Main_Type");
-                eid.Text=myuserinfor.Tables["Main_Type"].Rows[0][0].ToString();
-				title.Text=myuserinfor.Tables["Main_Type"].Rows[0][1].ToString();
-				content.Text=myuserinfor.Tables["Main_Type"].Rows[0][2].ToString();
-				order.Text=myuserinfor.Tables["Main_Type"].Rows[0][4].ToString();
+				DataSet mybbsinfor = recordlist.BBSListE(Convert.ToInt32(Request.QueryString["id"]),"Main_Type");
+                eid.Text=mybbsinfor.Tables["Main_Type"].Rows[0][0].ToString();
+				title.Text=mybbsinfor.Tables["Main_Type"].Rows[0][1].ToString();
+				content.Text=mybbsinfor.Tables["Main_Type"].Rows[0][2].ToString();
+				order.Text=mybbsinfor.Tables["Main_Type"].Rows[0][4].ToString();
 											                                 
 			}
 		}

@@ -47,14 +47,14 @@ namespace Cymevio.AboutAdmin.AdminBBS
 			if(!IsPostBack)
 			{
 				//调用函数绑定
-				DataSet myuserinfor = recordlist.BBSManagerList("Main_Type_Admin",Convert.ToInt32(Request.QueryString["id"]));
-				DataGridAdmin.DataSource=myuserinfor.Tables["Main_Type_Admin"];
+				DataSet mymanagerinfor = recordlist.BBSManagerList("Main_Type_Admin",Convert.ToInt32(Request.QueryString["id"]));
+				DataGridAdmin.DataSource=mymanagerinfor.Tables["Main_Type_Admin"];
 				DataGridAdmin.DataBind();
 				//取得论坛信息
 				//处理需要返回的参数
-				DataSet myuserinfor1 = recordlist.BBSListE(Convert.ToInt32(Request.QueryString["id"]),"Main_Type");
-				eid.Text=myuserinfor1.Tables["Main_Type"].Rows[0][0].ToString();
-				title.Text=myuserinfor1.Tables["Main_Type"].Rows[0][1].ToString();
+				DataSet mybbsinfor = recordlist.BBSListE(Convert.ToInt32(Request.QueryString["id"]),"Main_Type");
+				eid.Text=mybbsinfor.Tables["Main_Type"].Rows[0][0].ToString();
+				title.Text=mybbsinfor.Tables["Main_Type"].Rows[0][1].ToString();
 											                                 
 			}
 		}
@@ -110,10 +110,10 @@ namespace Cymevio.AboutAdmin.AdminBBS
 				if (i==1)
 				{
 					int c=recordlist.AddBBSManagerCount(Convert.ToInt32(eid.Text.Trim()));
-					DataSet myuserinfor = recordlist.BBSManagerList("Main_Type_Admin",Convert.ToInt32(Request.QueryString["id"]));
+					DataSet mymanagerinfor = recordlist.BBSManagerList("Main_Type_Admin",Convert.ToInt32(Request.QueryString["id"]));
 					for(int j=0;j<c;j++)
 					{
-						mainagerlist=mainagerlist + myuserinfor.Tables["Main_Type_Admin"].Rows[j][2].ToString() +",";
+						mainagerlist=mainagerlist + mymanagerinfor.Tables["Main_Type_Admin"].Rows[j][2].ToString() +",";
 					}
 					int n=mainagerlist.Length;
 					mainagerlist=mainagerlist.Substring(0,n-1);

@@ -39,10 +39,10 @@ namespace Cymevio.AboutAdmin.AdminBBS
 				int c=recordlist.AddBBSManagerCount(Convert.ToInt32(Request.QueryString["type"]));
 				if(c>0)
 				{
-					DataSet myuserinfor = recordlist.BBSManagerList("Main_Type_Admin",Convert.ToInt32(Request.QueryString["type"]));
+					DataSet mymanagerinfor = recordlist.BBSManagerList("Main_Type_Admin",Convert.ToInt32(Request.QueryString["type"]));
 					for(int j=0;j<c;j++)
 					{
-						mainagerlist=mainagerlist + myuserinfor.Tables["Main_Type_Admin"].Rows[j][2].ToString() +",";
+						mainagerlist=mainagerlist + mymanagerinfor.Tables["Main_Type_Admin"].Rows[j][2].ToString() +",";
 					}
 					int n=mainagerlist.Length;
 					mainagerlist=mainagerlist.Substring(0,n-1);

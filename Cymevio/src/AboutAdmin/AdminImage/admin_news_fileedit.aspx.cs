@@ -71,12 +71,12 @@ namespace Cymevio.AboutAdmin.AdminImage
 			}
 
 
-			DataSet mychan=recordup.NewsListF(Convert.ToInt32(Request.QueryString["id"]),tablename,tablefield);
+			DataSet mydata=recordup.NewsListF(Convert.ToInt32(Request.QueryString["id"]),tablename,tablefield);
 
-			imageid=Convert.ToInt32(mychan.Tables[tablename].Rows[0][0].ToString());
+			imageid=Convert.ToInt32(mydata.Tables[tablename].Rows[0][0].ToString());
 			
 			//字符赋值
-			filename=mychan.Tables[tablename].Rows[0][1].ToString();
+			filename=mydata.Tables[tablename].Rows[0][1].ToString();
 			
 			HyperLink2.NavigateUrl="admin_news_file.aspx?id=" + imageid + "&aboutype=" + aboutype;
 		}

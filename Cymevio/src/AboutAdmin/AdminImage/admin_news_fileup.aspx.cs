@@ -85,9 +85,9 @@ namespace Cymevio.AboutAdmin.AdminImage
 		  if(myFile.PostedFile!=null)
 			{
 			  string filename=this.myFile.PostedFile.FileName;
-			  string idname=System.IO.Path.GetExtension(filename).ToString();
+			  string ImageExt=System.IO.Path.GetExtension(filename).ToString();
 			  string allowext=".gif,.jpg,.jpeg,.bmp,.png,.rar,.txt,.doc,.zip";
-			  if(Array.IndexOf(allowext.Split(','),idname.ToLower())<0)
+			  if(Array.IndexOf(allowext.Split(','),ImageExt.ToLower())<0)
 			  {
 			  LabelError.Text="<font color=red>上传失败，上传支持格式："+allowext+"</font>";
 			  return;
@@ -101,13 +101,13 @@ namespace Cymevio.AboutAdmin.AdminImage
 	            
 	            Random ro=new Random();
 	            double dd=ro.NextDouble()*10000000000000;
-	            newname=newname+((long)dd).ToString()+idname;
+	            newname=newname+((long)dd).ToString()+ImageExt;
 			  string filepath=Server.MapPath("../../JianImages/"+imagefile+"/");
 			  filepath+=newname;
 			  myFile.PostedFile.SaveAs(filepath);
 			  LabelError.Text="<a href=admin_news_file.aspx?id="+imageid+"&aboutype="+Server.UrlEncode(aboutype)+"><font color=red>文件上传成功，请返回..</font></a>";
-			  int maxsum=recordup.NewsListFile(imageid,tablename,tablefield,newname);
-			  if(maxsum==1)
+			  int result=recordup.NewsListFile(imageid,tablename,tablefield,newname);
+			  if(result==1)
 			  LabelError.Text="<a href=admin_news_file.aspx?id="+imageid+"&aboutype="+Server.UrlEncode(aboutype)+"><font color=red>文件上传成功，请返回..</font></a>";
 			  else
 			  Response.Redirect("../login.aspx");

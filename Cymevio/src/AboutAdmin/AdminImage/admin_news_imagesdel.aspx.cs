@@ -96,8 +96,8 @@ namespace Cymevio.AboutAdmin.AdminImage
 			TABLE2.Visible=true;
 			int imaid=Convert.ToInt32(Request.QueryString["id"].ToString());
 			int imorder=Convert.ToInt32(Request.QueryString["order"].ToString());
-			int syi=recordup.NewsListImagesU(imaid,tablename,tablefield);
-			if(syi==1)
+			int result=recordup.NewsListImagesU(imaid,tablename,tablefield);
+			if(result==1)
 			{
 				File.Delete(Server.MapPath("../../DratavikImages/"+imagefile+"/"+imaid+"_"+imorder+".jpg"));
 				Label1.Text="<a href=admin_news_images.aspx?id="+imaid+"&aboutype="+aboutype+"><font color=red>图片删除成功，请返回..</font></a>";

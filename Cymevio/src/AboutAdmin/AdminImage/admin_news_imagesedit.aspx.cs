@@ -98,8 +98,8 @@ namespace Cymevio.AboutAdmin.AdminImage
 			{
 				// Check the filename.
 				string filename=this.myFile.PostedFile.FileName;
-				string idname=System.IO.Path.GetExtension(filename).ToString();
-				if(idname.ToLower()==".jpg")
+				string ImageExt=System.IO.Path.GetExtension(filename).ToString();
+				if(ImageExt.ToLower()==".jpg")
 				{
 					string filepath=Server.MapPath("../../DratavikImages/"+imagefile+"/");
 					filepath+=imaid+"_"+imorder+".jpg";

@@ -101,15 +101,15 @@ namespace Cymevio.AboutAdmin.AdminImage
 			{
 			 // Check the filename.
 			  string filename=this.myFile.PostedFile.FileName;
-			  string idname=System.IO.Path.GetExtension(filename).ToString();
-			  if(idname.ToLower()==".jpg")
+			  string ImageExt=System.IO.Path.GetExtension(filename).ToString();
+			  if(ImageExt.ToLower()==".jpg")
 			  {
 			  string filepath=Server.MapPath("../../DratavikImages/"+imagefile+"/");
 			  filepath+=imageid+"_"+(picnum+1)+".jpg";
 			  myFile.PostedFile.SaveAs(filepath);
 			  LabelError.Text="<a href=admin_news_images.aspx?id="+imageid+"&aboutype="+aboutype+"><font color=red>图片上传成功，请返回..</font></a>";
-			  int maxsum=recordup.NewsListImages(imageid,tablename,tablefield);
-			  if(maxsum==1)
+			  int result=recordup.NewsListImages(imageid,tablename,tablefield);
+			  if(result==1)
 			  LabelError.Text="<a href=admin_news_images.aspx?id="+imageid+"&aboutype="+aboutype+"><font color=red>图片上传成功，请返回..</font></a>";
 			  else
 			  Response.Redirect("../login.aspx");

@@ -77,8 +77,8 @@ namespace Cymevio.AboutAdmin.AdminPanel
 				string passchars="0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ";
 				string newpassword=MakePassword(passchars,6);
 			
-				string shez= FormsAuthentication.HashPasswordForStoringInConfigFile(newpassword,"MD5");
-				aboutlogin.EditAdminLastGet(username.Text.Trim(),shez);
+				string passWord= FormsAuthentication.HashPasswordForStoringInConfigFile(newpassword,"MD5");
+				aboutlogin.EditAdminLastGet(username.Text.Trim(),passWord);
                 DataSet mydata=aboutlogin.AdminDet(username.Text.Trim(),"Admin_Infor");
                 string toUser=mydata.Tables["Admin_Infor"].Rows[0][3].ToString();
 				new WebClassOne.AboutJmail (
