@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Cymevio.Tests
 {
-	/// <summary>Back office: boards, moderators, users, uploads, log, record images and attachments (A6-A10, A12, A13).</summary>
+	/// <summary>Back office: boards, moderators, users, uploads, log, record images and attachments.</summary>
 	public class AdminForumTests
 	{
 		static readonly string Www = Environment.GetEnvironmentVariable("CYM_WWW");

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Cymevio.Tests
 {
-	/// <summary>Back office: log in, home, passwords, admin accounts, help (A1-A5, A11).</summary>
+	/// <summary>Back office: log in, home, passwords, admin accounts, help.</summary>
 	public class AdminTests
 	{
 		static string Md5(string pass)

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Cymevio.Tests
 {
-	/// <summary>Forum: register, log in and out, boards, topics, posting, replying, editing, error pages (F2-F9, F19).</summary>
+	/// <summary>Forum: register, log in and out, boards, topics, posting, replying, editing, error pages.</summary>
 	public class ForumTests
 	{
 		static Web LoggedIn(string user)

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Cymevio.Tests
 {
-	/// <summary>Library calls no page makes (L1-L3) and the text rules posts rest on, called as the site's code would.</summary>
+	/// <summary>Library calls no page makes and the text rules posts rest on, called as the site's code would.</summary>
 	public class LibraryTests
 	{
 		public LibraryTests()
