@@ -139,7 +139,7 @@ namespace DBclass
 		///</summary>
 		public string str(string value)
 		{
-			return "'"+(value==null?"":value.Replace("'","''"))+"'";
+			return "'"+WebClassOne.SqlText.Escape(value??"")+"'";
 		}
 	}
 }
