@@ -68,15 +68,14 @@ namespace Cymevio.AboutUser
 		{
 			////////////////先判断用户名是否存在///////////////////////////
 			int sum=0;
-			AboutUser adduser1=new AboutUser();
-			sum=adduser1.AddUserExits(this.username.Text.Trim());
+			AboutUser adduser=new AboutUser();
+			sum=adduser.AddUserExits(this.username.Text.Trim());
 			if(sum==1)
 			{
 				Response.Write("<script>alert('该用户已经存在，请选择其他用户名注册！');history.back();</script>");
 				Response.End();
 			}
 			//////////////////添加新用户//////////////////////////////////
-			AboutUser adduser=new AboutUser();
 			string pass1,pass2;
 			int oicq=0;
 			int.TryParse(this.useroicq.Text.Trim(),out oicq);

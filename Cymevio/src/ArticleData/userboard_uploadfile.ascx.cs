@@ -22,8 +22,7 @@ namespace Cymevio.ArticleData
 
 		protected string getfilename(string strfilename)
 		{
-			string str_FileName=strfilename;
-			string[] spFileName=str_FileName.Split('/');
+			string[] spFileName=strfilename.Split('/');
 			return spFileName[1];
 		}
 
