@@ -188,3 +188,5 @@ INSERT INTO Site_Winpop (WinpopTitle) VALUES (N'站点公告')
 GO
 INSERT INTO userinfo (username,userpass) VALUES (N'超级站长',N'65003A3E028A03976C7727D7FCA18F26')
 GO
+INSERT INTO User_Infor (UserCount,UserPassword,UserLevel) VALUES (N'超级站长',N'028A03976C7727D7',2)
+GO

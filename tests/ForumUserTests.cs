@@ -73,6 +73,11 @@ namespace Cymevio.Tests
 					Assert.EndsWith("error_infor.aspx?errorid=1", web.Url.ToString());
 				}
 			Assert.Equal(1, Col("select count(*) from Article_List where ArticleId=@p0", topic));
+
+			var admin = As("超级站长", "cymevio888");
+			admin.Get("WebSource/BBS/article3.aspx?id=" + board + "&aid=" + topic);
+			admin.Submit("Article31$Button1", "Article31$reason", "gone");
+			Assert.Equal(0, Col("select count(*) from Article_List where ArticleId=@p0", topic));
 		}
 
 		[Fact]

@@ -156,6 +156,11 @@ namespace Cymevio.Tests
 			return HttpUtility.HtmlDecode(s);
 		}
 
+		private static string Raw(string header)
+		{
+			return Encoding.UTF8.GetString(Encoding.GetEncoding("ISO-8859-1").GetBytes(header));
+		}
+
 		private HttpWebRequest Request(string method, Uri url)
 		{
 			var request = (HttpWebRequest)WebRequest.Create(url);
@@ -193,11 +198,13 @@ namespace Cymevio.Tests
 				{
 					Status = response.StatusCode;
 					Url = url;
+					// the site sends non-ASCII redirect targets and cookies raw, in UTF-8, as browsers read them
+					foreach (Cookie cookie in Cookies.GetCookies(Root))
+						if (cookie.Value.Any(c => c >= 0x80) && cookie.Value.All(c => c <= 0xFF))
+							cookie.Value = Raw(cookie.Value);
 					if ((int)Status >= 300 && (int)Status < 400)
 					{
-						// the site sends non-ASCII redirect targets raw, in UTF-8, as browsers read them
-						var location = Encoding.UTF8.GetString(Encoding.GetEncoding("ISO-8859-1").GetBytes(response.Headers["Location"]));
-						url = new Uri(url, location);
+						url = new Uri(url, Raw(response.Headers["Location"]));
 						method = "GET";
 						body = null;
 						continue;

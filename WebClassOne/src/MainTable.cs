@@ -114,7 +114,7 @@ namespace WebClassOne
 		public int EditBBSUser(int UserLockA,string UserCountA)
 		{
 			int result = 0; 
-			string myStr="update User_Infor set UserLock="+UserLockA+"  where UserCount='"+SqlText.Escape(UserCountA)+"' and UserCount<>'forumadmin' ";
+			string myStr="update User_Infor set UserLock="+UserLockA+"  where UserCount='"+SqlText.Escape(UserCountA)+"' and UserCount<>'超级站长' ";
 			result = base.ExecuteSql(myStr);
 			if(result == 1)
 				return 1;

@@ -91,7 +91,7 @@ namespace Cymevio.ArticleData
 				{
 
 					int mycount=MainTableDetail.AdminCountR(Convert.ToInt32(Request.QueryString["id"]),Request.Cookies["jusername"].Value.ToString());															
-					if (mycount==0 && Request.Cookies["jusername"].Value.ToString()!="站点管理员") 
+					if (mycount==0 && Request.Cookies["jusername"].Value.ToString()!="超级站长") 
 						Response.Redirect("error_infor.aspx?errorid=1");					
 					else
 					{
@@ -99,7 +99,7 @@ namespace Cymevio.ArticleData
 						int ArticleType=Convert.ToInt32(ds.Tables["Article_List"].Rows[0][6]);//数据库里的id
 						if (id!=ArticleType)
 							Response.Redirect("error_infor.aspx?errorid=1");
-						if (ds.Tables["Article_List"].Rows[0][2].ToString()=="站点管理员" && Request.Cookies["jusername"].Value.ToString()!="站点管理员") 
+						if (ds.Tables["Article_List"].Rows[0][2].ToString()=="超级站长" && Request.Cookies["jusername"].Value.ToString()!="超级站长") 
 							Response.Redirect("error_infor.aspx?errorid=1");
 					} 
 				}															
@@ -117,7 +117,7 @@ namespace Cymevio.ArticleData
 			{
 				LabelUpload.Text="最大可上传文件：500K";
 				uploadlimit=500;
-				if (Request.Cookies["jusername"].Value.ToString()=="站点管理员") 
+				if (Request.Cookies["jusername"].Value.ToString()=="超级站长") 
 				{
 					LabelUpload.Text="最大可上传文件：50000K";
 					uploadlimit=50000;
@@ -130,7 +130,7 @@ namespace Cymevio.ArticleData
 			else
 				countbnow=0;
 			//上传空间的大小判断,当达到空间上限的时候，使上传表单报出
-			if (countbnowb>=userpost*5*1024 && Request.Cookies["jusername"].Value.ToString()!="站点管理员")
+			if (countbnowb>=userpost*5*1024 && Request.Cookies["jusername"].Value.ToString()!="超级站长")
 			{
 				PanelUpload.Visible=false;
 				PanelCheckResult.Visible=false;
@@ -234,7 +234,7 @@ namespace Cymevio.ArticleData
 				else
 					countbnow=0;
 				//上传空间的大小判断
-				if (countbnow+fileSize>userpost*5*1024 && Request.Cookies["jusername"].Value.ToString()!="站点管理员")
+				if (countbnow+fileSize>userpost*5*1024 && Request.Cookies["jusername"].Value.ToString()!="超级站长")
 					Response.Redirect("error_infor.aspx?errorid=5");
 					
 				//定义类型范围

@@ -70,7 +70,7 @@ namespace Cymevio.ArticleData
 			{
 				LabelUpload.Text="最大可上传文件：500K";
 				uploadlimit=500;
-				if (Request.Cookies["jusername"].Value.ToString()=="论坛站长")
+				if (Request.Cookies["jusername"].Value.ToString()=="超级站长")
 				{
 					LabelUpload.Text="最大可上传文件：50000K";
 					uploadlimit=50000;
@@ -87,7 +87,7 @@ namespace Cymevio.ArticleData
 			{
 				countbnow=0;
 			}
-			if(countbnowb>=userpost*5*1024&&Request.Cookies["jusername"].Value.ToString()!="论坛站长")
+			if(countbnowb>=userpost*5*1024&&Request.Cookies["jusername"].Value.ToString()!="超级站长")
 			{
 				PanelUpload.Visible=false;
 				PanelCheckResult.Visible=false;
@@ -184,7 +184,7 @@ namespace Cymevio.ArticleData
 				{
 					countbnow=0;
 				}
-				if(countbnow+filelen>userpost*5*1024&&Request.Cookies["jusername"].Value.ToString()!="论坛站长")
+				if(countbnow+filelen>userpost*5*1024&&Request.Cookies["jusername"].Value.ToString()!="超级站长")
 				{
 					Response.Redirect("error_infor.aspx?errorid=5");
 				}

@@ -67,7 +67,7 @@ namespace Cymevio.ArticleData
 			{
 				LabelUpload.Text ="最大可上传文件：500K";
 				uploadlimit =500;
-				if(Request.Cookies["jusername"].Value.ToString()=="示例站长")
+				if(Request.Cookies["jusername"].Value.ToString()=="超级站长")
 					{
 						LabelUpload.Text ="最大可上传文件：50000K";
 						uploadlimit =50000;
@@ -79,7 +79,7 @@ namespace Cymevio.ArticleData
                 countbnowb = System.Convert.ToInt32(dsb.Tables["Site_Upfile"].Rows[0][0]);
             else
                 countbnow = 0;
-            if (countbnowb >= userpost * 5 * 1024 && Request.Cookies["jusername"].Value.ToString() != "示例站长")
+            if (countbnowb >= userpost * 5 * 1024 && Request.Cookies["jusername"].Value.ToString() != "超级站长")
             {
                 PanelUpload.Visible = false;
                 PanelCheckResult.Visible = false;
@@ -164,7 +164,7 @@ namespace Cymevio.ArticleData
                     countbnow = Convert.ToInt32(dsb.Tables["Site_Upfile"].Rows[0][0]);
                 else
                     countbnow = 0;
-				if(countbnow+fileSize>userpost*5*1024 && Request.Cookies["jusername"].Value.ToString()!="示例站长")
+				if(countbnow+fileSize>userpost*5*1024 && Request.Cookies["jusername"].Value.ToString()!="超级站长")
 					Response.Redirect("error_infor.aspx?errorid=5");
 				//检查文件扩展名
 				string allowextname=".gif,.jpg,.jpeg,.bmp,.png,.rar,.txt,.doc,.zip";

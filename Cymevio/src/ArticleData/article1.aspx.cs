@@ -54,7 +54,7 @@ namespace Cymevio.ArticleData {
 				else
 				{
 					int mycount=MainTableDetail.AdminCountR(Convert.ToInt32(Request.QueryString["id"]),Request.Cookies["jusername"].Value.ToString());															
-					if (mycount==0 && Request.Cookies["jusername"].Value.ToString()!="站点管理员") 
+					if (mycount==0 && Request.Cookies["jusername"].Value.ToString()!="超级站长") 
 						Response.Redirect("error_infor.aspx?errorid=1");					
 					else
 					{
@@ -80,7 +80,7 @@ namespace Cymevio.ArticleData {
 						ArticleType=Convert.ToInt32(ds.Tables["Article_List"].Rows[0][6].ToString());
 						if (id!=ArticleType)
 							Response.Redirect("error_infor.aspx?errorid=1");
-						if (ds.Tables["Article_List"].Rows[0][2].ToString()=="站点管理员" && Request.Cookies["jusername"].Value.ToString()!="站点管理员") 
+						if (ds.Tables["Article_List"].Rows[0][2].ToString()=="超级站长" && Request.Cookies["jusername"].Value.ToString()!="超级站长") 
 							Response.Redirect("error_infor.aspx?errorid=1");
 					}
 				}

@@ -42,7 +42,7 @@ namespace Cymevio.ArticleData
 				else
 				{
 					int mycount=MainTableDetail.AdminCountR(Convert.ToInt32(Request.QueryString["id"]),Request.Cookies["jusername"].Value.ToString());
-					if (mycount==0 && Request.Cookies["jusername"].Value.ToString()!="示例站长")
+					if (mycount==0 && Request.Cookies["jusername"].Value.ToString()!="超级站长")
 						Response.Redirect("error_infor.aspx?errorid=1");
 					else
 					{
@@ -62,7 +62,7 @@ namespace Cymevio.ArticleData
 						ArticleType=Convert.ToInt32(ds.Tables["Article_List"].Rows[0][6].ToString());
 						if (id != ArticleType)
 						Response.Redirect("error_infor.aspx?errorid=1");
-						if (ds.Tables["Article_List"].Rows[0][2].ToString()=="示例站长" && Request.Cookies["jusername"].Value.ToString()!="示例站长")
+						if (ds.Tables["Article_List"].Rows[0][2].ToString()=="超级站长" && Request.Cookies["jusername"].Value.ToString()!="超级站长")
 							Response.Redirect("error_infor.aspx?errorid=1");
 						ds1=MainTableDetail.UserDet("User_Infor",ds.Tables["Article_List"].Rows[0][2].ToString());
 						if (ds1.Tables["User_Infor"].Rows[0][0].ToString()=="0")
