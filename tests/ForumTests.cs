@@ -27,7 +27,7 @@ namespace Cymevio.Tests
 		[Fact]
 		public void RegisterAddsTheUserSendsTheMailAndLogsIn()
 		{
-			string name = Db.Unique("r"), mail = name + "@localhost";
+			string name = Db.Unique("o'neil"), mail = Db.Unique("r") + "@localhost";
 			var web = new Web();
 			web.Get("WebSource/BBS/register.aspx");
 			web.Submit("AddUser1$Button1", "AddUser1$username", name, "AddUser1$password", "pw123", "AddUser1$password1", "pw123",

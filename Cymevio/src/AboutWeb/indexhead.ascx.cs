@@ -85,7 +85,7 @@ namespace Cymevio.AboutWeb
 			pass1=FormsAuthentication.HashPasswordForStoringInConfigFile(this.password.Text.Trim(),"MD5");
 			pass2=pass1.Substring(8,pass1.Length-16);
 			int sum;
-			sum=login.UsernameCount(this.username.Text.Trim().Replace("'","''"),pass2);
+			sum=login.UsernameCount(this.username.Text.Trim(),pass2);
 			if(sum==1)
 			{
 				int lexpire=System.Convert.ToInt32(this.CookieDate.SelectedValue.ToString());
